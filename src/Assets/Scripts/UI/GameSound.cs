@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GameSound : MonoBehaviour
+{
+
+	void Start()
+	{
+		SoundManager.Single.PlayGameBGM();
+	}
+
+	void Update()
+	{
+
+	}
+}

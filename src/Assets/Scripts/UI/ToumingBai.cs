@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections;
+
+public class ToumingBai : MonoBehaviour
+{
+
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+	}
+
+	public void Show()
+	{
+		Invoke("aaa", 0.5f);
+	}
+
+	public void NotShow()
+	{
+		CancelInvoke("aaa");
+		iTween.Stop(gameObject);
+		gameObject.GetComponent<SpriteRenderer>().color = Color.clear;
+	}
+
+
+	void aaa()
+	{
+		gameObject.GetComponent<SpriteRenderer>().color = Color.white;
+		Hashtable ht = new Hashtable();
+		ht.Add("time", 0.2f);
+		ht.Add("alpha", 0);
+		ht.Add("looptype", iTween.LoopType.pingPong);
+		iTween.FadeTo(gameObject, ht);
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class BuyLXTile : MonoBehaviour 
+{
+	public tk2dTextMesh tileChar;
+
+	private GameObject shopObj;
+
+	void Start () 
+	{
+		shopObj = GameObject.Find ("Shop");
+	}
+
+	void Update () 
+	{
+	
+	}
+
+	public void SetTileChar(int type)
+	{
+		//防守
+		if (type == 1) {
+			tileChar.text = "Will you hire a repairman to repair your castle?";
+		}
+		else if (type == 2) {
+			tileChar.text = "Will you buy barricades to resist orcs attack?";
+		}
+		else if (type == 3) {
+			tileChar.text = "Do you need more XP?";
+		}
+		//进攻
+		else if (type == 4) {
+			tileChar.text = "Will you hire a repairman to repair your camp?";
+		}
+		else if (type == 5) {
+			tileChar.text = "Will you buy barricades to resist knights attack?";
+		}
+	}
+
+	private void PressNoBtn()
+	{
+		Time.timeScale = 1;
+		Destroy (gameObject);
+		GameManager.Single.IsShowLXTile = false;
+	}
+
+	private void PressYesBtn()
+	{
+		shopObj.transform.localScale = Vector3.one;
+		GameObject doorObj = GameObject.Find ("OpenDoor02");
+		OpenDoor door = doorObj.GetComponent<OpenDoor> ();
+		door.PlayDoorAni ();
+		Destroy (gameObject);
+		GameManager.Single.IsShowLXTile = false;
+	}
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class HumanControllerBasic : MonoBehaviour {
+   
+    void Start()
+    {
+       
+    }
+
+    void Update()
+    {
+       
+    }
+   
+  
+}
