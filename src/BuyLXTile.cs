@@ -6,6 +6,15 @@ public class BuyLXTile : MonoBehaviour
 
 	private GameObject shopObj;
 
+	//提示的种类，SetTileChar的参数
+	public class kind
+	{
+		public const int LuZhang = 1;
+		public const int Zhang = 2;
+		public const int XiuLi = 4;
+		public const int Luzhang = 5;
+	}
+
 	void Start () 
 	{
 		shopObj = GameObject.Find ("Shop");

@@ -49,6 +49,20 @@ public class MainMenuBtnCallback : MonoBehaviour
 		SoundManager.Single.PlayMenuEffect();
 	}
 
+	void PressDownKnightBtn()//选择骑士身份
+	{
+		GameManager.Single.CurPattern = GameManager.Pattern.Resistance;
+		SoundManager.Single.PlayMenuEffect();
+		GameManager.Single.GotoMainMenu();
+	}
+
+	void PressDownOrcBtn()//选择兽人身份
+	{
+		GameManager.Single.CurPattern = GameManager.Pattern.Occupy;
+		SoundManager.Single.PlayMenuEffect();
+		GameManager.Single.GotoMainMenu();
+	}
+
 	void PressDownMoreGameBtn()
 	{
 		GameManager.Single.Log("PressDownMoreGameBtn");

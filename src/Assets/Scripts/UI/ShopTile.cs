@@ -9,6 +9,15 @@ public class ShopTile : MonoBehaviour
 	float continueTime = 0.5f;
 	float alpha = 1.0f;//alpha值
 	int curType;
+
+	//提示的种类
+	public class charString
+	{
+		public const int LuZhangChar = 1;
+		public const int XiuLiChar = 2;
+		public const int xepuString = 3;
+	}
+
 	void Start()
 	{
 	}
