@@ -87,6 +87,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
     /// <summary>The clips this animator can play, given by the scene.</summary>
     public List<tk2dSpriteAnimationClip> Library = new List<tk2dSpriteAnimationClip>();
+    /// <summary>Plays the library's first clip when the object starts.</summary>
+    public bool playAutomatically;
 
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
@@ -117,6 +119,11 @@ public class tk2dSpriteAnimator : MonoBehaviour
     }
 
     public void Stop() { playing = false; }
+
+    void Start()
+    {
+        if (playAutomatically && Library.Count > 0) Play(Library[0].name);
+    }
 
     void Update()
     {
