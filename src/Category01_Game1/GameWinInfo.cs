@@ -51,7 +51,7 @@ public class GameWinInfo : MonoBehaviour {
         }
         else if (GameManager.Single.CurPattern == GameManager.Pattern.Occupy)
         {
-            if (GameManager.Single.daZhaoIsUsed[GameManager.Single.CurLevel - 4])
+            if (GameManager.Single.daZhaoIsUsed[GameManager.Single.CurLevel - 5])
             {
                 daZhaoIsUsed.text = "USED";
                 daZhao_addScore.text = "+" + (int)(goalScoreInt * 0.3f);
@@ -110,7 +110,7 @@ public class GameWinInfo : MonoBehaviour {
                     GameManager.Single.deblockingActionIsMaked[GameManager.Single.CurLevel] = false;
                 }
             }
-            else
+            else if (GameManager.Single.CurLevel <= 7)
             {
                 if (bool.Parse(PlayerPrefs.GetString(ConfigData.levelIsDeblocking_zombie[GameManager.Single.CurLevel - 4])))
                 {
