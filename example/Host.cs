@@ -33,6 +33,7 @@ public class Host
         Engine.AddScene("Game_Knights", GameScene.Knights);
         Engine.AddScene("Game_Orcs", GameScene.Orcs);
         Engine.AddScene("Loading", MenuScenes.Loading);
+        Engine.Assets["housead"] = Build.Prefab(new GameObject("housead"));
         Engine.LoadScene(0);
     }
 

@@ -58,7 +58,7 @@ public class PauseGamenBtnsCallback : MonoBehaviour
     // 按下关闭按键的回调函数
     void PressCloseBtnCallback()
     {
-        Destroy(this.gameObject);
+        pauseObj.transform.localScale = Vector3.zero;
         Time.timeScale = 1.0f;
         SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
     }

@@ -264,6 +264,7 @@ public class GameManager
         if (single != null)
         {
             single.luZhangIsAppear = false;
+            single.IsLose = false;
             single.IsShowLXTile = false;
             single.touMingBaiIsShow = false;
             single.ConsumeTime = 0;
