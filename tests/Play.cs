@@ -60,4 +60,12 @@ class Play
     }
 
     public static GameObject Find(string name) { return GameObject.Find(name); }
+
+    /// <summary>How many active objects of that name the scene holds.</summary>
+    public static int Count(string name)
+    {
+        int n = 0;
+        foreach (GameObject go in Engine.SceneObjects) if (go.name == name && go.activeInHierarchy) n++;
+        return n;
+    }
 }
