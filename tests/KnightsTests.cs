@@ -147,19 +147,26 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J9_DoingNothingTheCastleIsHitAndTheLevelIsLost()
+    public void J17_DoingNothingTheCastleFallsAndTheLoseMenuDropsIn()
     {
         Play play = Level(1);
         play.Do("wait 30");
-        float bar = Play.Find("XueCao").GetComponent<XueCaoController>().humanBar.Value;
-        Assert.True(bar < 0.5f);
+        Assert.True(Play.Find("XueCao").GetComponent<XueCaoController>().humanBar.Value < 0.5f);
         string hits = "";
         for (int i = 0; i < 10; i++) hits += play.Do("wait 0.1", "show");
         Assert.Contains("red knightHome", hits);
-        play.Do("wait 60");
+        Assert.Contains("sound: Sound/GameLose", play.Do("wait 60"));
         Assert.Equal(Vector3.one, Play.Find("GameLose").transform.localScale);
         Assert.Equal(0, Time.timeScale);
-        Assert.True(GameManager.Single.IsLose);
+        Assert.Equal(-1.8f, Play.Find("PressMoreGamesBtn").transform.position.y, 2);
+
+        play.Do("click PressStoreBtn", "click PressCloseBtnBtn");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Contains("more games: the store page was asked for", play.Do("click PressMoreGamesBtn"));
+        Assert.Contains("text curGoldNum: 500", play.Do("click PressTryBtn", "wait 1.2", "show"));
+        Assert.False(GameManager.Single.IsLose);
+        play.Do("wait 90");
+        Assert.Contains("scene MainMenu", play.Do("click PressMainMenuBtn", "show"));
     }
 
     [Fact]
@@ -327,5 +334,115 @@ public class KnightsTests
         Assert.Contains("text music_off", screen);
         Assert.False(GameManager.Single.SoundIsTurnOn);
         Assert.Contains("sound: music resumed Sound/GameBGM", play.Do("click pressMusicBtn"));
+    }
+
+    [Fact]
+    public void J15_SidePanelsSlideAndTheExplainButtonExplains()
+    {
+        Play play = Level(1);
+        play.Do("click PressArrowBtn_daZhao", "click PressArrowBtn_LX", "wait 0.4");
+        Assert.Equal(0.215, Play.Find("DaZhaoPanel").transform.position.y, 0.01);
+        Assert.Equal(0.215, Play.Find("LXPanel").transform.position.y, 0.01);
+        play.Do("click PressArrowBtn_LX", "wait 0.4");
+        Assert.Equal(1.8f, Play.Find("LXPanel").transform.position.y, 2);
+        play.Do("wait 5");
+        Assert.Equal(2.6f, Play.Find("DaZhaoPanel").transform.position.y, 2);
+
+        MessageManager.Single.AddXPNum_message(2000);
+        bool clear = false, white = false;
+        for (int i = 0; i < 12; i++)
+        {
+            play.Do("wait 0.1");
+            Color c = Play.Find("xp_sp").GetComponent<tk2dSprite>().color;
+            clear |= c == Color.clear;
+            white |= c == Color.white;
+        }
+        Assert.True(clear && white);
+
+        string screen = play.Do("down PressYiDongBtnDown", "mouse 150 120", "wait 0.1", "show");
+        Assert.Contains("text Explain2: HACKBUTEER", screen);
+        Assert.Contains("Explain2", play.Do("up PressYiDongBtnUp", "wait 1.8", "show"));
+        Assert.DoesNotContain("Explain2", play.Do("wait 0.3", "show"));
+        Assert.Equal(-4.5f, Play.Find("YiDongBtn").transform.position.x, 2);
+    }
+
+    [Fact]
+    public void J16_ALevelWonByPlayIsScoredSavedAndOpensTheNext()
+    {
+        Play play = new Play();
+        play.StartLevel("PressDownKnightBtn", "PressLevel01Btn_human");
+        play.Do("click PressShopBtn", "click PressGetFreeCoinsBtn", "click PressBuyXPBtn", "click PressBuyXPBtn", "click PressCloseBtnBtn", "wait 0.1", "click PressDaZhao01Btn");
+        string log = "";
+        for (int i = 0; i < 60 && Play.Find("UI_GameWin(Clone)") == null; i++)
+            log += play.Do("click pressBuDui01Btn", "click pressBuDui02Btn", "click pressBuilding03", "wait 1");
+        Assert.Contains("sound: Sound/GameWin", log);
+        string screen = play.Show();
+        Assert.Contains("text daZhaoIsUsed: USED", screen);
+        Assert.Contains("text daZhao_addScore: +900", screen);
+        Assert.Contains("text time_addScore: +2100", screen);
+        Assert.Contains("text lastScore: 3000", screen);
+        Assert.Contains("text goalScore: 3000", screen);
+        Assert.Contains("text consumeTime: " + GameManager.Single.ConsumeTime + "s", screen);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(3000, PlayerPrefs.GetInt(ConfigData.levelScore_human[0]));
+        Assert.Equal("true", PlayerPrefs.GetString(ConfigData.levelIsDeblocking_human[1]));
+
+        Assert.Contains("more games: the store page was asked for", play.Do("click PressMoreGameBtn"));
+        screen = play.Do("click PressMainmenuBtn", "wait 1", "show");
+        Assert.Contains("text level01Score: 3000 (green)", screen);
+        Assert.DoesNotContain("gray levelSelect02", screen);
+        Assert.Contains("scene Loading", play.Do("wait 2", "click PressLevel02Btn_human", "show"));
+    }
+
+    [Fact]
+    public void J16_TheFullBarWithoutTheLevelsUltimateScoresBelowTheGoal()
+    {
+        string[] saved = Play.AllOpen();
+        saved[11] = "false";
+        Play play = new Play(saved);
+        play.StartLevel("PressDownKnightBtn", "PressLevel02Btn_human");
+        MessageManager.Single.AddHomeBlood(3500);
+        string screen = play.Do("wait 0.1", "show");
+        Assert.Contains("text daZhaoIsUsed: NOT USED", screen);
+        Assert.Contains("text lastScore: 3500", screen);
+        Assert.Equal(3500, PlayerPrefs.GetInt(ConfigData.levelScore_human[1]));
+        Assert.Equal("false", PlayerPrefs.GetString(ConfigData.levelIsDeblocking_human[2]));
+    }
+
+    [Fact]
+    public void J16_WinningLevelFourOpensTheOrcsAndTurnsThePlayerToThem()
+    {
+        string[] saved = Play.AllOpen();
+        for (int i = 19; i < 34; i += 4) saved[i] = "false";
+        Play play = new Play(saved);
+        play.StartLevel("PressDownKnightBtn", "PressLevel04Btn_human");
+        play.Do("click PressShopBtn", "click PressGetFreeCoinsBtn", "click PressGetFreeCoinsBtn", "click PressGetFreeCoinsBtn");
+        for (int i = 0; i < 10; i++) play.Do("click PressBuyXPBtn");
+        play.Do("click PressCloseBtnBtn", "wait 0.1", "click PressDaZhao04Btn", "wait 2.1");
+        MessageManager.Single.AddHomeBlood(5000);
+        Assert.Contains("text lastScore: 12000", play.Do("wait 0.1", "show"));
+        Assert.Equal(GameManager.Pattern.Occupy, GameManager.Single.CurPattern);
+        Assert.Equal("true", PlayerPrefs.GetString(ConfigData.levelIsDeblocking_zombie[0]));
+        string screen = play.Do("click PressMainmenuBtn", "wait 0.5", "show");
+        Assert.Contains("text OrcIcon", screen);
+        Assert.Contains("text JieSuoTile", screen);
+    }
+
+    [Fact]
+    public void J19_DecorationsMove()
+    {
+        Play play = new Play();
+        Assert.Equal(Vector3.zero, Play.Find("BulletHole2").transform.localScale);
+        play.Do("wait 1");
+        Assert.Equal(Vector3.one, Play.Find("BulletHole2").transform.localScale);
+        Assert.True(Play.Find("Sun").transform.rotation.eulerAngles.z < -5);
+        play.Do("click pressTapToStartBtn", "click PressDownKnightBtn", "wait 1.6", "click PressLevel01Btn_human", "wait 0.5");
+        float gear = Play.Find("Gear").transform.rotation.eulerAngles.z;
+        play.Do("wait 0.2");
+        Assert.NotEqual(gear, Play.Find("Gear").transform.rotation.eulerAngles.z);
+        play.Do("wait 0.6");
+        Vector3 shop = Play.Find("PressShopBtn").transform.localScale;
+        play.Do("wait 0.3");
+        Assert.NotEqual(shop, Play.Find("PressShopBtn").transform.localScale);
     }
 }

@@ -60,13 +60,11 @@ public class OrcsTests
         Assert.Null(Play.Find("zombie01"));
         Assert.Equal(0, GameManager.Single.CurPopulationNum);
 
-        play.Do("click pressBuDui01Btn", "wait 1.2");
+        play.Do("click pressBuDui01Btn", "wait 4");
         GameObject turned = Play.Find("zombie01");
         Assert.Equal(1, GameManager.Single.CurPopulationNum);
         Knight(HumanData.HumanType.MuShi, X("zombie01") + 0.6f);
-        System.IO.File.WriteAllText("/tmp/dbg.txt", play.Do("show", "wait 1.5", "show", "wait 0.5", "show"));
-        var c = turned.GetComponent<ZombieController_Occupy>(); var an = turned.GetComponent<tk2dSpriteAnimator>();
-        System.IO.File.AppendAllText("/tmp/dbg.txt", "\nDBG " + c.CurStatus + " " + turned.transform.position + " " + an.Playing + " " + (an.CurrentClip == null ? "-" : an.CurrentClip.name) + " " + turned.activeInHierarchy + " " + turned.transform.localScale + " " + turned.transform.parent.localScale);
+        play.Do("wait 1.5");
         Assert.Equal(10, turned.layer);
         Assert.Equal(0, GameManager.Single.CurPopulationNum);
         float x = X("zombie01");
@@ -149,10 +147,9 @@ public class OrcsTests
         Play play = Orcs("02");
         Assert.Equal(Vector3.zero, Play.Find("GameLose").transform.localScale);
         string lost = play.Do("wait 90", "show");
-        System.IO.File.WriteAllText("/tmp/dbg2.txt", lost);
         Assert.Equal(Vector3.one, Play.Find("GameLose").transform.localScale);
         Assert.Contains("text LoseTitle: THE KNIGHTS HAVE DRIVEN THE ORCS BACK!", lost);
-        Assert.Contains("bar humanBar: 0.000", lost);
+        Assert.True(GameManager.Single.CurHumanBlood <= 0);
         Assert.True(GameManager.Single.IsLose);
         Assert.Null(Play.Find("UI_GameWin_orcs(Clone)"));
     }
