@@ -16,17 +16,10 @@ namespace Holoville.HOTween.Core
 namespace Holoville.HOTween
 {
     public enum LoopType { Restart, Yoyo, YoyoInverse, Incremental }
-    public enum UpdateType { Update, LateUpdate, FixedUpdate, TimeScaleIndependentUpdate }
+    public enum UpdateType { Update, TimeScaleIndependentUpdate }
     public enum PathType { Curved, Linear }
     [System.Flags] public enum Axis { None = 0, X = 1, Y = 2, Z = 4, W = 8 }
-    public enum EaseType
-    {
-        Linear, EaseInSine, EaseOutSine, EaseInOutSine, EaseInQuad, EaseOutQuad, EaseInOutQuad,
-        EaseInCubic, EaseOutCubic, EaseInOutCubic, EaseInQuart, EaseOutQuart, EaseInOutQuart,
-        EaseInQuint, EaseOutQuint, EaseInOutQuint, EaseInExpo, EaseOutExpo, EaseInOutExpo,
-        EaseInCirc, EaseOutCirc, EaseInOutCirc, EaseInElastic, EaseOutElastic, EaseInOutElastic,
-        EaseInBack, EaseOutBack, EaseInOutBack, EaseInBounce, EaseOutBounce, EaseInOutBounce
-    }
+    public enum EaseType { Linear, EaseOutCirc, EaseInBack, EaseOutBack, EaseInOutBack, EaseInOutElastic }
 
     public static class HOTween
     {
@@ -275,7 +268,6 @@ namespace Holoville.HOTween.Plugins
         Vector3 start;
 
         public PlugVector3Path(Vector3[] path, PathType pathType) { given = path; this.pathType = pathType; }
-        public PlugVector3Path(Vector3[] path) : this(path, PathType.Curved) { }
 
         public PlugVector3Path LockPosition(Axis lockAxis) { locked = lockAxis; return this; }
 
