@@ -233,9 +233,6 @@ namespace UnityEngine
             position += right * translation.x + up * translation.y + new Vector3(0, 0, translation.z);
         }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-
         public Transform FindChild(string name)
         {
             foreach (Transform child in children)

@@ -41,7 +41,7 @@ namespace UnityEngine
             foreach (GameObject go in objects) MarkDestroyed(go);
             scenes.Clear(); objects.Clear(); toDestroy.Clear(); invokes.Clear(); Layers.Clear(); Assets.Clear();
             pendingScene = null; fixedTime = 0; SceneName = null;
-            Time.timeScale = 1; Time.time = 0;
+            Time.timeScale = 1;
         }
 
         /// <summary>Takes an object (with its children) out of the scene: it becomes a prefab that only clones of it live from.</summary>
@@ -102,7 +102,6 @@ namespace UnityEngine
             }
             RunInvokes(scaled);
             if (Tick != null) Tick(scaled, dt);
-            Time.time += scaled;
             EndOfFrame();
         }
 
@@ -276,7 +275,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (t.Assembly != engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (t.Assembly != engine && !f.IsPublic) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
@@ -304,8 +303,4 @@ namespace UnityEngine
             return value;
         }
     }
-
-    /// <summary>Marks a private field that Instantiate copies.</summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

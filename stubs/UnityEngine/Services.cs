@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
-        public static float time;
     }
 
     public static class Debug
@@ -203,17 +202,14 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        bool paused;
+        bool playing, paused;
 
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; paused = false; Engine.Out.WriteLine("sound: " + (loop ? "music " : "") + clip.name); }
+        public void Play() { playing = true; paused = false; Engine.Out.WriteLine("sound: " + (loop ? "music " : "") + clip.name); }
         public void PlayOneShot(AudioClip effect) { Engine.Out.WriteLine("sound: " + effect.name); }
-        public void Stop() { isPlaying = false; }
 
         public void Pause()
         {
-            if (!isPlaying || paused) return;
+            if (!playing || paused) return;
             paused = true;
             Engine.Out.WriteLine("sound: music paused " + clip.name);
         }
