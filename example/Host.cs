@@ -52,8 +52,10 @@ public class Host
                 Wait(FrameTime);
                 break;
             case "wait": Wait(float.Parse(words[1])); break;
-            case "show": Show(); break;
-            default: output.WriteLine("commands: click NAME, down NAME, up NAME, mouse X Y, wait SECONDS, show"); break;
+            case "show":
+                if (words.Length > 1) Show(words[1]); else Show();
+                break;
+            default: output.WriteLine("commands: click NAME, down NAME, up NAME, mouse X Y, wait SECONDS, show, show NAME"); break;
         }
     }
 
@@ -100,6 +102,23 @@ public class Host
             tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
             if (sprite != null && (sprite.color == Color.gray || sprite.color == Color.red))
                 output.WriteLine("  " + sprite.color + " " + (go.name == "ButtonGraphic" ? go.transform.parent.name : go.name));
+        }
+    }
+
+    /// <summary>Where each active object of that name stands: position, rotation z, scale, and its sprite's colour and name.</summary>
+    public void Show(string name)
+    {
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            if (go.name != name || !go.activeInHierarchy) continue;
+            Transform t = go.transform;
+            string line = string.Format("  {0} at {1:0.00}, {2:0.00} rotation {3:0.0} scale {4:0.00}, {5:0.00}",
+                name, t.position.x, t.position.y, t.rotation.eulerAngles.z, t.localScale.x, t.localScale.y);
+            tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+            SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
+            if (sprite != null) line += " " + sprite.color + " " + sprite.spriteName;
+            else if (renderer != null) line += " " + renderer.color + " " + (renderer.sprite == null ? "" : renderer.sprite.name);
+            output.WriteLine(line);
         }
     }
 }

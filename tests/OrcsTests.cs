@@ -47,7 +47,7 @@ public class OrcsTests
     }
 
     [Fact]
-    public void AnOrcFreesItsPopulationWhenItScoresAtTheCastleOrIsTurnedByThePriest()
+    public void AnOrcFreesItsPopulationWhenItScoresAtTheCastleOrIsTurnedByThePriestOfTheWaves()
     {
         Play play = Orcs("01");
         play.Do("click pressBuDui01Btn", "wait 1.2");
@@ -60,12 +60,13 @@ public class OrcsTests
         Assert.Null(Play.Find("zombie01"));
         Assert.Equal(0, GameManager.Single.CurPopulationNum);
 
-        play.Do("click pressBuDui01Btn", "wait 4");
-        GameObject turned = Play.Find("zombie01");
+        Assert.Contains("sound: Sound/MuShiAppear", play.Do("wait 48"));
+        play.Do("click pressBuDui01Btn", "wait 1.2");
+        Transform turned = Play.Find("zombie01").transform;
         Assert.Equal(1, GameManager.Single.CurPopulationNum);
-        Knight(HumanData.HumanType.MuShi, X("zombie01") + 0.6f);
+        turned.position = new Vector3(X("muShi(Clone)") - 0.6f, turned.position.y, 0);
         play.Do("wait 1.5");
-        Assert.Equal(10, turned.layer);
+        Assert.Equal(10, turned.gameObject.layer);
         Assert.Equal(0, GameManager.Single.CurPopulationNum);
         float x = X("zombie01");
         play.Do("wait 0.5");
