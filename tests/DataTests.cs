@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xunit;
 
 public class DataTests
@@ -13,5 +14,19 @@ public class DataTests
             Assert.True(ZombieData.Single.MaxHP(t) > 0 && ZombieData.Single.AnimationName_die(t) != null, t.ToString());
         foreach (DaZhaoData.DaZhaoType t in Enum.GetValues(typeof(DaZhaoData.DaZhaoType)))
             Assert.True(DaZhaoData.Single.MoveSpeed(t) > 0 && DaZhaoData.Single.AnimationName_attack(t) != null, t.ToString());
+    }
+
+    [Fact]
+    public void TheDataReadsTheSameWhereTheDecimalSignIsAComma()
+    {
+        new Play();
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        Assert.Equal(0.45f, HumanData.Single.MoveSpeed(HumanData.HumanType.BingRen));
+        Assert.Equal(0.3f, ZombieData.Single.MoveSpeed(ZombieData.ZombieType.Boss01));
+        Assert.Equal(0.5f, DaZhaoData.Single.AttackRange(DaZhaoData.DaZhaoType.HunHeBuDui));
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
 }

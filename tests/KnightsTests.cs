@@ -147,6 +147,20 @@ public class KnightsTests
     }
 
     [Fact]
+    public void J9_AfterTheLastRowTheWavesStartAgainWithTheirWaits()
+    {
+        Play play = Level(1);
+        for (int i = 0; i < 94; i++)
+        {
+            play.Do("wait 1");
+            MessageManager.Single.AddHomeBlood(2500 - GameManager.Single.CurHumanBlood);
+        }
+        int orcs = Play.Count("obj(Clone)");
+        play.Do("wait 2");
+        Assert.Equal(orcs + 1, Play.Count("obj(Clone)"));
+    }
+
+    [Fact]
     public void J17_DoingNothingTheCastleFallsAndTheLoseMenuDropsIn()
     {
         Play play = Level(1);
@@ -270,6 +284,11 @@ public class KnightsTests
         play.Do("wait 4");
         Assert.Equal(-4.6f, Play.Find("XiuLiGong").transform.position.x, 2);
         Assert.DoesNotContain("XiuLiGong", play.Show());
+
+        play.Do("click PressShopBtn", "click PressBuyLuZhangBtn", "click PressCloseBtnBtn", "click PressLuZhangBtn");
+        Assert.Equal(-0.8f, barricade.transform.position.y, 3);
+        Assert.Equal(Color.white, barricade.luZhang.color);
+        Assert.Equal(Color.clear, barricade.luZhang_po.color);
     }
 
     [Fact]
@@ -407,6 +426,17 @@ public class KnightsTests
         Assert.Contains("text lastScore: 3500", screen);
         Assert.Equal(3500, PlayerPrefs.GetInt(ConfigData.levelScore_human[1]));
         Assert.Equal("false", PlayerPrefs.GetString(ConfigData.levelIsDeblocking_human[2]));
+    }
+
+    [Fact]
+    public void J16_ALevelWonAfterItsGoalTimeGetsLessTimeBonus()
+    {
+        Play play = Level(1);
+        Play.Find("ZomBieSpawner").GetComponent<ZomBieSpawner>().enabled = false;
+        play.Do("wait 610");
+        MessageManager.Single.AddHomeBlood(2500);
+        Assert.Equal(610, GameManager.Single.ConsumeTime);
+        Assert.Contains("text time_addScore: +1450", play.Do("wait 0.1", "show"));
     }
 
     [Fact]

@@ -107,6 +107,11 @@ public class MenuTests
         play.Do("wait 2.5");
         Assert.DoesNotContain("text LockText", play.Show());
         Assert.True(GameManager.Single.deblockingActionIsMaked[1]);
+
+        saved[7] = "false";
+        play = new Play(saved);
+        play.Do("click pressTapToStartBtn", "click PressDownOrcBtn", "wait 0.5");
+        Assert.False(Play.Find("Suo6").transform.FindChild("Lock").gameObject.activeSelf);
     }
 
     [Fact]

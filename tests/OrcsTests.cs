@@ -71,6 +71,24 @@ public class OrcsTests
         float x = X("zombie01");
         play.Do("wait 0.5");
         Assert.True(X("zombie01") < x);
+
+        turned.gameObject.SendMessage("DropBlood", 1000);
+        Assert.Contains("zombie01_die", play.Do("wait 0.1", "show"));
+        play.Do("wait 2");
+        Assert.True(turned == null);
+    }
+
+    [Fact]
+    public void AfterTheLastRowTheKnightsWavesStartAgainWithTheirWaits()
+    {
+        Play play = Orcs("01");
+        int priest = 0;
+        for (int i = 1; i <= 195; i++)
+        {
+            if (play.Do("wait 1").Contains("MuShiAppear")) priest = i;
+            MessageManager.Single.AddHomeBlood(2500 - GameManager.Single.CurHumanBlood);
+        }
+        Assert.InRange(priest, 191, 194);
     }
 
     [Fact]

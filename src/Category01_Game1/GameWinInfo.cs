@@ -22,15 +22,16 @@ public class GameWinInfo : MonoBehaviour {
 
         int goalScoreInt = ConfigData.goalScore[GameManager.Single.CurLevel - 1];
         int consumeTimeInt = GameManager.Single.ConsumeTime;
+        int goalTimeInt = ConfigData.goalConsumeTime[GameManager.Single.CurLevel - 1];
 
         int timeAddScore;
-        if (consumeTimeInt <= goalScoreInt)
+        if (consumeTimeInt <= goalTimeInt)
         {
             timeAddScore = (int)(goalScoreInt * 0.7f);
         }
         else 
         {
-            timeAddScore = (int)(goalScoreInt * 0.5f + (1 - consumeTimeInt * 1.0f / goalScoreInt) * goalScoreInt);
+            timeAddScore = (int)(goalScoreInt * 0.5f + (1 - consumeTimeInt * 1.0f / goalTimeInt) * goalScoreInt);
         }
         time_addScore.text = "+" + timeAddScore;
         finalScore += timeAddScore;

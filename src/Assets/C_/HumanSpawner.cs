@@ -79,7 +79,7 @@ public class HumanSpawner : MonoBehaviour
 
             data.Wave = int.Parse(wave);
             data.HumanName = humanName;
-            data.WaitTime = float.Parse(wait);
+            data.WaitTime = float.Parse(wait, System.Globalization.CultureInfo.InvariantCulture);
 
             spawnDataList.Add(data);
         }
@@ -94,6 +94,7 @@ public class HumanSpawner : MonoBehaviour
         {
             // 如果已经超过或达到list总数,那么清,第4个生成
             humanInddex = 3;
+            waitTime = spawnDataList[humanInddex].WaitTime;
         }
         waitTime -= Time.deltaTime;
         if (waitTime <= 0)

@@ -42,7 +42,7 @@ public class Suo : MonoBehaviour {
             {
                 if (GameManager.Single.deblockingActionIsMaked[levelIndex])
                 {
-                    obj.SetActive(!LevelIsDeblocking(ConfigData.levelIsDeblocking_human[levelIndex - 4]));
+                    obj.SetActive(!LevelIsDeblocking(ConfigData.levelIsDeblocking_zombie[levelIndex - 4]));
                 }
                 else
                 {

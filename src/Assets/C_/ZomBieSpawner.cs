@@ -81,7 +81,7 @@ public class ZomBieSpawner : MonoBehaviour
 
             data.Wave = int.Parse(wave);
             data.ZombieName = zombiename;
-            data.WaitTime = float.Parse(wait);
+            data.WaitTime = float.Parse(wait, System.Globalization.CultureInfo.InvariantCulture);
 
             spawnDataList.Add(data);
         }
@@ -105,6 +105,7 @@ public class ZomBieSpawner : MonoBehaviour
                 zombieInddex = zombieIndexTemp;
                 zombieInddex = 3;
             } 
+            waitTime = spawnDataList[zombieInddex].WaitTime;
             
         }
         waitTime -= Time.deltaTime;

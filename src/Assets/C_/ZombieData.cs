@@ -139,12 +139,12 @@ public class ZombieData {
             ZombieData_Config data = new ZombieData_Config();
             data.ZombieName=zombieName;
             data.MaxHP=int.Parse(maxHP);
-            data.MoveSpeed=float.Parse(moveSpeed);
+            data.MoveSpeed=float.Parse(moveSpeed, System.Globalization.CultureInfo.InvariantCulture);
             data.AnimationName_walk=animationName_walk;
             data.AnimationName_die=animationName_die;
             data.AnimationName_attack=animationName_attack;
             data.AttatckPower=int.Parse(attackPower);
-            data.AttackRange=float.Parse(attackRange);
+            data.AttackRange=float.Parse(attackRange, System.Globalization.CultureInfo.InvariantCulture);
             data.DropXPValue=int.Parse(dropXPValue);
 
 			ZombieData.Single.zombieDataList.Add(data);

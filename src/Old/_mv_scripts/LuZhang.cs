@@ -43,6 +43,8 @@ public class LuZhang : MonoBehaviour {
 	public void initBlood()
 	{
 		GameManager.Single.IsHaveLuZhang = true;
+		luZhang.color = Color.white;
+		luZhang_po.color = Color.clear;
 		luZhang.gameObject.transform.position =  new Vector3(-1.1f , -0.8f , -1);
 		blood = 500;
 	}

@@ -173,14 +173,14 @@ public class DaZhaoData
             DaZhaoData_Config data = new DaZhaoData_Config();
             data.DaZhaoName = daZhaoName;
             data.MaxHP = int.Parse(maxHP);
-            data.MoveSpeed = float.Parse(moveSpeed);
+            data.MoveSpeed = float.Parse(moveSpeed, System.Globalization.CultureInfo.InvariantCulture);
 
             data.AnimationName_walk = animationName_walk;
             data.AnimationName_die = animationName_die;
             data.AnimationName_attack = animationName_attack;
 
             data.AttatckPower = int.Parse(attackPower);
-            data.AttackRange = float.Parse(attackRange);
+            data.AttackRange = float.Parse(attackRange, System.Globalization.CultureInfo.InvariantCulture);
 
             single.daZhaoDataList.Add(data);
         }

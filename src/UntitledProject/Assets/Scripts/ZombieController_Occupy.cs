@@ -87,7 +87,7 @@ public class ZombieController_Occupy : MonoBehaviour
                         animaticSprite.Play(ZombieData.Single.AnimationName_attack(curType));
                         break;
                     case ZombieStatus.DIE:
-							if(!isDecreasePopulation){
+							if(!isDecreasePopulation || isBetray){
 							UpdateCurPopulationNum_die();
                         	Destroy(gameObject.GetComponent<Collider2D>());
 							
