@@ -24,7 +24,7 @@ public class KnightsTests
     static bool Active(string name) { return Play.Find(name) != null; }
 
     [Fact]
-    public void J6_HudStartsAtFiveHundredGoldAndGoldComesInOverTime()
+    public void HudStartsAtFiveHundredGoldAndGoldComesInOverTime()
     {
         Play play = Level(1);
         string screen = play.Show();
@@ -42,7 +42,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J7_TroopsCostGoldAndPopulationAndAppearAfterTheirCooldown()
+    public void TroopsCostGoldAndPopulationAndAppearAfterTheirCooldown()
     {
         Play play = Level(1);
         string screen = play.Do("click pressBuDui01Btn", "show");
@@ -63,7 +63,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J7_WithoutCoinsATroopSaysSo()
+    public void WithoutCoinsATroopSaysSo()
     {
         Play play = Level(1);
         play.Do("click pressBuilding01");
@@ -72,7 +72,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J8_BuildingsRaiseGoldAndPopulationAndUnlockTroopsInChain()
+    public void BuildingsRaiseGoldAndPopulationAndUnlockTroopsInChain()
     {
         Play play = Level(1);
         Assert.Contains("text tileText: You have to build a POLICE STATION first.", play.Do("click pressBuilding04", "show"));
@@ -101,7 +101,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J9_OrcsComeInWavesFightDieAndHitTheCastle()
+    public void OrcsComeInWavesFightDieAndHitTheCastle()
     {
         Play play = Level(1);
         string screen = play.Do("wait 6", "show");
@@ -128,7 +128,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J9_TheWerewolfLeapsAndTheBatJumpsInAndExplodes()
+    public void TheWerewolfLeapsAndTheBatJumpsInAndExplodes()
     {
         Play play = Level(1);
         GameObject spawner = Play.Find("ZomBieSpawner");
@@ -147,7 +147,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J9_AfterTheLastRowTheWavesStartAgainWithTheirWaits()
+    public void AfterTheLastRowTheWavesStartAgainWithTheirWaits()
     {
         Play play = Level(1);
         for (int i = 0; i < 94; i++)
@@ -161,7 +161,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J17_DoingNothingTheCastleFallsAndTheLoseMenuDropsIn()
+    public void DoingNothingTheCastleFallsAndTheLoseMenuDropsIn()
     {
         Play play = Level(1);
         play.Do("wait 30");
@@ -184,7 +184,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J9_ThePriestTurnsOrcsAgainstTheirOwn()
+    public void ThePriestTurnsOrcsAgainstTheirOwn()
     {
         Play play = Level(1);
         Coins(play, 2);
@@ -208,7 +208,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J10_UltimatesCostXPAndWithoutXPOfferToBuyIt()
+    public void UltimatesCostXPAndWithoutXPOfferToBuyIt()
     {
         Play play = Level(1);
         string screen = play.Do("click PressDaZhao01Btn", "show");
@@ -240,7 +240,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J10_TheInfoTileShowsOnlyTheFirstThreeTimes()
+    public void TheInfoTileShowsOnlyTheFirstThreeTimes()
     {
         Play play = Level(1);
         for (int i = 0; i < 4; i++)
@@ -253,7 +253,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J11_TheBarricadeStandsUntilBrokenAndTheRepairmanMendsTheCastle()
+    public void TheBarricadeStandsUntilBrokenAndTheRepairmanMendsTheCastle()
     {
         Play play = Level(1);
         Assert.Contains("Will you buy barricades to resist orcs attack?", play.Do("click PressLuZhangBtn", "show"));
@@ -292,7 +292,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J12_TheShopSellsBarricadesRepairmenAndXP()
+    public void TheShopSellsBarricadesRepairmenAndXP()
     {
         Play play = Level(1);
         string screen = play.Do("click PressShopBtn", "wait 0.1", "show");
@@ -316,7 +316,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J13_PauseStopsTimeAndItsMenuContinuesRestartsOrLeaves()
+    public void PauseStopsTimeAndItsMenuContinuesRestartsOrLeaves()
     {
         Play play = Level(1);
         play.Do("click PressPauseBtn", "wait 1.5");
@@ -339,7 +339,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J14_SpeedCyclesAndMusicPausesTheGameMusic()
+    public void SpeedCyclesAndMusicPausesTheGameMusic()
     {
         Play play = Level(1);
         string[] labels = { "X3", "X4", "X1", "X2" };
@@ -356,7 +356,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J15_SidePanelsSlideAndTheExplainButtonExplains()
+    public void SidePanelsSlideAndTheExplainButtonExplains()
     {
         Play play = Level(1);
         play.Do("click PressArrowBtn_daZhao", "click PressArrowBtn_LX", "wait 0.4");
@@ -386,7 +386,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J16_ALevelWonByPlayIsScoredSavedAndOpensTheNext()
+    public void ALevelWonByPlayIsScoredSavedAndOpensTheNext()
     {
         Play play = new Play();
         play.StartLevel("PressDownKnightBtn", "PressLevel01Btn_human");
@@ -414,7 +414,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J16_TheFullBarWithoutTheLevelsUltimateScoresBelowTheGoal()
+    public void TheFullBarWithoutTheLevelsUltimateScoresBelowTheGoal()
     {
         string[] saved = Play.AllOpen();
         saved[11] = "false";
@@ -429,7 +429,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J16_ALevelWonAfterItsGoalTimeGetsLessTimeBonus()
+    public void ALevelWonAfterItsGoalTimeGetsLessTimeBonus()
     {
         Play play = Level(1);
         Play.Find("ZomBieSpawner").GetComponent<ZomBieSpawner>().enabled = false;
@@ -440,7 +440,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J16_WinningLevelFourOpensTheOrcsAndTurnsThePlayerToThem()
+    public void WinningLevelFourOpensTheOrcsAndTurnsThePlayerToThem()
     {
         string[] saved = Play.AllOpen();
         for (int i = 19; i < 34; i += 4) saved[i] = "false";
@@ -459,7 +459,7 @@ public class KnightsTests
     }
 
     [Fact]
-    public void J19_DecorationsMove()
+    public void DecorationsMove()
     {
         Play play = new Play();
         Assert.Equal(Vector3.zero, Play.Find("BulletHole2").transform.localScale);

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J1_FirstStartWritesTheSaveAndTheStartButtonGoesToRoleSelect()
+    public void FirstStartWritesTheSaveAndTheStartButtonGoesToRoleSelect()
     {
         Play play = new Play();
         string saved = File.ReadAllText(play.Prefs);
@@ -21,7 +21,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_LaterStartReadsWhichLevelsAreOpen()
+    public void LaterStartReadsWhichLevelsAreOpen()
     {
         Play play = new Play(Play.AllOpen());
         Assert.True(GameManager.Single.deblockingActionIsMaked[3]);
@@ -32,7 +32,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_RoleSelectLeadsToThatSidesLevels()
+    public void RoleSelectLeadsToThatSidesLevels()
     {
         Play play = new Play();
         string knights = play.Do("click pressTapToStartBtn", "click PressDownKnightBtn", "wait 1.6", "show");
@@ -47,7 +47,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_SettingsPauseAndResumeTheMenuMusicAndMuteEffects()
+    public void SettingsPauseAndResumeTheMenuMusicAndMuteEffects()
     {
         Play play = new Play();
         string menu = play.Do("click pressTapToStartBtn", "click PressDownKnightBtn", "wait 0.1");
@@ -72,7 +72,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_LevelSelectShowsLocksScoresAndPopups()
+    public void LevelSelectShowsLocksScoresAndPopups()
     {
         Play play = new Play();
         string screen = play.Do("click pressTapToStartBtn", "click PressDownKnightBtn", "wait 1.6", "show");
@@ -90,7 +90,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_ANewlyOpenedLevelShakesItsLockAwayOnce()
+    public void ANewlyOpenedLevelShakesItsLockAwayOnce()
     {
         string[] saved = Play.AllOpen();
         saved[21] = "5000";
@@ -115,7 +115,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_LoadingEntersTheChosenSidesGameAfterASecond()
+    public void LoadingEntersTheChosenSidesGameAfterASecond()
     {
         Play play = new Play(Play.AllOpen());
         play.Do("click pressTapToStartBtn", "click PressDownOrcBtn", "wait 1.6", "click PressLevel02Btn_zombie", "wait 0.9");

@@ -24,7 +24,7 @@ public class OrcsTests
     }
 
     [Fact]
-    public void J18_TrainedOrcsMarchRightAndFightTheKnightsComingFromTheRight()
+    public void TrainedOrcsMarchRightAndFightTheKnightsComingFromTheRight()
     {
         Play play = Orcs("01");
         Assert.Contains("scene Game_Orcs", play.Show());
