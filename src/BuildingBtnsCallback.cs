@@ -370,7 +370,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 			GameObject buildingsTile = Instantiate(buildingsTileText, items[type].transform.position + Vector3.up * 1.5f + Vector3.left * 0.4f, Quaternion.identity) as GameObject;
 			BuildingsTile buildingsTileObj = buildingsTile.GetComponent<BuildingsTile>();
 			buildingsTileObj.SetTileText(type, -1);
-			buildingsTileObj.AddTileMaxBuildingTest();
+			buildingsTileObj.AddTileMaxBuildingText();
 		}
 	}
 

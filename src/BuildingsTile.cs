@@ -6,7 +6,7 @@ public class BuildingsTile : MonoBehaviour
 	public tk2dSprite sp;
 
 	private float pastTime;
-	private bool flag = false;
+	private bool isFading = false;
 	private int curType;
 
 	//设置提示多长时间
@@ -19,10 +19,10 @@ public class BuildingsTile : MonoBehaviour
 
 	void Update () 
 	{
-		if (!flag) {
+		if (!isFading) {
 			pastTime += Time.deltaTime;
 			if(pastTime >= continueTime) {
-				flag = true;
+				isFading = true;
 				pastTime = 0;
 			}
 		}
@@ -89,7 +89,7 @@ public class BuildingsTile : MonoBehaviour
 		}
 	}
 
-	public void AddTileMaxBuildingTest()
+	public void AddTileMaxBuildingText()
 	{
 		tileText.text = "There is not enough space to build.";
 	}

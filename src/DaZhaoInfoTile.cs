@@ -7,7 +7,7 @@ public class DaZhaoInfoTile : MonoBehaviour {
     public tk2dSprite sp;
     private float pastTime = 0;
     private float continueTime = 0.5f;
-    private bool flag = false;
+    private bool isFading = false;
     private float alpha = 1;
     private int curType = 0;
 
@@ -19,12 +19,12 @@ public class DaZhaoInfoTile : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (flag == false)
+        if (isFading == false)
         {
             pastTime += Time.deltaTime;
             if (pastTime >= continueTime)
             {
-                flag = true;
+                isFading = true;
                 pastTime = 0;
             }
         }

@@ -55,8 +55,8 @@ public class GameLoseBtnsCallback : MonoBehaviour {
 
         shopObj.transform.localScale = Vector3.one;//显示商店
         GameObject go = GameObject.Find("OpenDoor02");
-        OpenDoor deleteXpTile = go.GetComponent<OpenDoor>();
-        deleteXpTile.PlayDoorAni();
+        OpenDoor openDoor = go.GetComponent<OpenDoor>();
+        openDoor.PlayDoorAni();
     }
 
     private void DropAction(GameObject obj, Vector3 positon, float dt)

@@ -3,7 +3,7 @@ using UnityEngine;
 public class GameTimeController : MonoBehaviour {
 
     public tk2dTextMesh timeTestMesh;
-    private int passTime_test = 0;
+    private int passTime = 0;
 
 	// Use this for initialization
 	
@@ -29,13 +29,12 @@ public class GameTimeController : MonoBehaviour {
     private void UpdateTime()
     {
 
-        passTime_test += 1;
-        GameManager.Single.ConsumeTime = passTime_test;
+        passTime += 1;
+        GameManager.Single.ConsumeTime = passTime;
 
-        int m = passTime_test / 60;
-        int s = passTime_test % 60;
-        string gt = m.ToString("D" + 2) + " : " + s.ToString("D" + 2);
+        int m = passTime / 60;
+        int s = passTime % 60;
 
-        timeTestMesh.text = gt;
+        timeTestMesh.text = m.ToString("D" + 2) + " : " + s.ToString("D" + 2);
     }
 }

@@ -83,13 +83,13 @@ public class HumanController_Occupy : MonoBehaviour
     {
         bool isAttackZombie = Physics2D.Linecast(transform.position, transform.position + transform.right * -1f * AttackRange, 1 << LayerMask.NameToLayer("Zombie"));
         bool isAttackZombieHome = Physics2D.Linecast(transform.position, transform.position + transform.right * -1f * AttackRange, 1 << LayerMask.NameToLayer("ZombieHome"));
-        bool isAttackZombieHome1 = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange * -1f, 1 << LayerMask.NameToLayer("LuZhang"));
+        bool isAttackLuZhang = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange * -1f, 1 << LayerMask.NameToLayer("LuZhang"));
       
 
 
         if (CurStatus != HumanStatus.DIE)
         {
-            if (isAttackZombie || isAttackZombieHome || isAttackZombieHome1)
+            if (isAttackZombie || isAttackZombieHome || isAttackLuZhang)
             {
                 CurStatus = HumanStatus.ATTACK;
             }

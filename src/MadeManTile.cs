@@ -5,7 +5,7 @@ public class MadeManTile : MonoBehaviour {
     public tk2dSprite sp;
     private float continueTime = 0.5f;
     private float pastTime;
-    private bool flag = false;
+    private bool isFading = false;
     private float alpha = 1.0f;
 
     private int curType;
@@ -17,12 +17,12 @@ public class MadeManTile : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (!flag)
+        if (!isFading)
         {
             pastTime += Time.deltaTime;
             if (pastTime >= continueTime)
             {
-                flag = true;
+                isFading = true;
                 pastTime = 0;
             }
         }

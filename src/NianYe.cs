@@ -8,7 +8,7 @@ public class NianYe : MonoBehaviour
     private float intervalTime = 0.5f;
     private float pastTime;
     private tk2dSprite animatorSp;
-    private bool flag = true;
+    private bool isFading = true;
     private float alpha = 1.0f;
     void Awake()
     {
@@ -23,7 +23,7 @@ public class NianYe : MonoBehaviour
     }
     void Update()
     {
-        if (flag)
+        if (isFading)
         {
             pastTime += Time.deltaTime;
             if (pastTime >= intervalTime)
@@ -33,7 +33,7 @@ public class NianYe : MonoBehaviour
                 animatorSp.color = new Color(1, 1, 1, alpha);
                 if (alpha <= 0.0f)
                 {
-                    flag = false;
+                    isFading = false;
                 }
             }
         }

@@ -362,13 +362,12 @@ public class SceneSelectBtnCallback : MonoBehaviour
         {
             if (!GameObject.Find("PopupWindow_zombie(Clone)"))
             {
-                GameObject obj = Instantiate(popupWindow_zombie, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                GameObject popup = Instantiate(popupWindow_zombie, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 if (bool.Parse(PlayerPrefs.GetString(ConfigData.levelIsDeblocking_zombie[0])))
                 { }
                 else
                 {
-                    PopupWindow temp = obj.GetComponent<PopupWindow>();
-                    temp.setTest("Only when all the 4 scenes of Knights are completed,will the scenes of Orcs be available.");
+                    popup.GetComponent<PopupWindow>().setText("Only when all the 4 scenes of Knights are completed,will the scenes of Orcs be available.");
                 }
                 GameManager.Single.Log("未解锁");
             }

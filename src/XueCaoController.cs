@@ -7,9 +7,9 @@ public class XueCaoController : MonoBehaviour {
 	public GameObject winObj;
 	public GameObject loseObj;
 	void Start () {
-        float randNum = GameManager.Single.CurHumanBlood / (float)ConfigData.homeBlood[GameManager.Single.CurLevel - 1];
-        humanBar.Value = randNum;
-        zombieBar.Value = 1 - randNum;
+        float bloodRatio = GameManager.Single.CurHumanBlood / ConfigData.homeBlood[GameManager.Single.CurLevel - 1];
+        humanBar.Value = bloodRatio;
+        zombieBar.Value = 1 - bloodRatio;
       
     }
 	
@@ -21,9 +21,9 @@ public class XueCaoController : MonoBehaviour {
     void UpdateXueCao(float blood)
     {
         GameManager.Single.CurHumanBlood = GameManager.Single.CurHumanBlood + blood;
-        float randNum = GameManager.Single.CurHumanBlood / (float)ConfigData.homeBlood[GameManager.Single.CurLevel - 1];
-        humanBar.Value = randNum;
-        zombieBar.Value = 1 - randNum;
+        float bloodRatio = GameManager.Single.CurHumanBlood / ConfigData.homeBlood[GameManager.Single.CurLevel - 1];
+        humanBar.Value = bloodRatio;
+        zombieBar.Value = 1 - bloodRatio;
 		if(humanBar.Value>=1)
 		{	
 			if(GameObject.Find("UI_GameWin(Clone)") ==null &&  GameObject.Find("UI_GameWin_orcs(Clone)") ==null )

@@ -172,42 +172,42 @@ public class ZombieData {
             case ZombieType.Boss01:
                 {
 
-                    dataType = ZombieData4HumanName("boss01");
+                    dataType = ZombieData4ZombieName("boss01");
                 }
                 break;
             case ZombieType.Boss02:
                 {
-                    dataType = ZombieData4HumanName("boss02");
+                    dataType = ZombieData4ZombieName("boss02");
                 }
                 break;
             case ZombieType.Boss03:
                 {
-                    dataType = ZombieData4HumanName("boss03");
+                    dataType = ZombieData4ZombieName("boss03");
                 }
                 break;
             case ZombieType.Boss04:
                 {
-                    dataType = ZombieData4HumanName("boss04");
+                    dataType = ZombieData4ZombieName("boss04");
                 }
                 break;
             case ZombieType.Dog:
                 {
-                    dataType = ZombieData4HumanName("dog");
+                    dataType = ZombieData4ZombieName("dog");
                 }
                 break;
             case ZombieType.Hou:
                 {
-                    dataType = ZombieData4HumanName("hou");
+                    dataType = ZombieData4ZombieName("hou");
                 }
                 break;
             case ZombieType.ZiBao:
                 {
-                    dataType = ZombieData4HumanName("ziBao");
+                    dataType = ZombieData4ZombieName("ziBao");
                 }
                 break;
             case ZombieType.Zombie01:
                 {
-                    dataType = ZombieData4HumanName("zombie01");
+                    dataType = ZombieData4ZombieName("zombie01");
                 }
                 break;
 
@@ -216,7 +216,7 @@ public class ZombieData {
         return dataType;
     }
 
-    ZombieData_Config ZombieData4HumanName(string name)
+    ZombieData_Config ZombieData4ZombieName(string name)
     {
 
         foreach(ZombieData_Config data in zombieDataList)

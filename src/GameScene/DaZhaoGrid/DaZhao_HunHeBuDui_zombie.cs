@@ -46,12 +46,12 @@ public class DaZhao_HunHeBuDui_zombie : MonoBehaviour
         {
             //随机一个行
             int row = Random.Range(2, 6);
-            GameObject zombie_ = Instantiate(dogPrefab, transform.position + Vector3.up * ConfigData.adjustHumanPosition[row] + Vector3.right * Random.Range(-0.15f, 0.15f), Quaternion.identity) as GameObject;
-            ZombieController_Occupy zombieController = zombie_.GetComponentInChildren(typeof(ZombieController_Occupy)) as ZombieController_Occupy;
+            GameObject dog = Instantiate(dogPrefab, transform.position + Vector3.up * ConfigData.adjustHumanPosition[row] + Vector3.right * Random.Range(-0.15f, 0.15f), Quaternion.identity) as GameObject;
+            ZombieController_Occupy zombieController = dog.GetComponentInChildren(typeof(ZombieController_Occupy)) as ZombieController_Occupy;
             zombieController.IsHunHeBuDui = true;
 
             //安排下渲染层级
-            tk2dSpriteAnimator animator = zombie_.gameObject.transform.FindChild("dog").GetComponent<tk2dSpriteAnimator>();
+            tk2dSpriteAnimator animator = dog.gameObject.transform.FindChild("dog").GetComponent<tk2dSpriteAnimator>();
             animator.Sprite.SortingOrder = (ConfigData.adjustHumanPosition.Length - 1 - row);
         }
     }
@@ -61,12 +61,12 @@ public class DaZhao_HunHeBuDui_zombie : MonoBehaviour
     {
         //随机一个行
         int row = Random.Range(2, 6);
-        GameObject zombie_ = Instantiate(ziBao, transform.position + Vector3.up * ConfigData.adjustHumanPosition[row] + Vector3.right * Random.Range(-0.15f, 0.15f), Quaternion.identity) as GameObject;
-        ZombieController_Occupy zombieController = zombie_.GetComponentInChildren(typeof(ZombieController_Occupy)) as ZombieController_Occupy;
+        GameObject ziBaoZombie = Instantiate(ziBao, transform.position + Vector3.up * ConfigData.adjustHumanPosition[row] + Vector3.right * Random.Range(-0.15f, 0.15f), Quaternion.identity) as GameObject;
+        ZombieController_Occupy zombieController = ziBaoZombie.GetComponentInChildren(typeof(ZombieController_Occupy)) as ZombieController_Occupy;
         zombieController.IsHunHeBuDui = true;
 
         //安排下渲染层级
-        tk2dSpriteAnimator animator = zombie_.gameObject.transform.FindChild("ziBao").GetComponent<tk2dSpriteAnimator>();
+        tk2dSpriteAnimator animator = ziBaoZombie.gameObject.transform.FindChild("ziBao").GetComponent<tk2dSpriteAnimator>();
         animator.Sprite.SortingOrder = (ConfigData.adjustHumanPosition.Length - 1 - row);
     }
 

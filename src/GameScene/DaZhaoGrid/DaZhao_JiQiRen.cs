@@ -108,11 +108,11 @@ public class DaZhao_JiQiRen : MonoBehaviour
         //第二个参数为射线末尾点
         bool istap = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange,
                 1 << LayerMask.NameToLayer("Zombie"));
-        bool istap2 = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange,
+        bool istapHome = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange,
                 1 << LayerMask.NameToLayer("ZombieHome"));
         if (CurStatus != JiQiRenStatus.DIE)
         {
-            if (istap || istap2)
+            if (istap || istapHome)
             {
                 CurStatus = JiQiRenStatus.ATTACK;
             }
@@ -174,11 +174,11 @@ public class DaZhao_JiQiRen : MonoBehaviour
                 return;
             }
 
-            RaycastHit2D info2 = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange, 1 << LayerMask.NameToLayer("ZombieHome"));
+            RaycastHit2D homeInfo = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange, 1 << LayerMask.NameToLayer("ZombieHome"));
 
-            if (info2)
+            if (homeInfo)
             {
-                info2.collider.gameObject.SendMessage("AddHomeBlood", (float)AttatckPower);
+                homeInfo.collider.gameObject.SendMessage("AddHomeBlood", (float)AttatckPower);
             }
 
         }

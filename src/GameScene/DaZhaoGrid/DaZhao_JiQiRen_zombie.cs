@@ -172,11 +172,11 @@ public class DaZhao_JiQiRen_zombie : MonoBehaviour
                 return;
             }
 
-            RaycastHit2D info2 = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange, 1 << LayerMask.NameToLayer("ZombieHome"));
+            RaycastHit2D homeInfo = Physics2D.Linecast(transform.position, transform.position + transform.right * AttackRange, 1 << LayerMask.NameToLayer("ZombieHome"));
 
-            if (info2)
+            if (homeInfo)
             {
-                info2.collider.gameObject.SendMessage("AddHomeBlood", (float)AttatckPower);
+                homeInfo.collider.gameObject.SendMessage("AddHomeBlood", (float)AttatckPower);
             }
 
         }

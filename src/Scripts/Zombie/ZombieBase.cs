@@ -143,7 +143,7 @@ public class ZombieBase : MonoBehaviour
     protected void HandleAnimationEvent(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameNo)
     {	
 		tk2dSpriteAnimationFrame frame = clip.GetFrame( frameNo );
-		bool flag = false;
+		bool haveAttack = false;
 		
 		if( frame.eventInfo.Equals("attack") )
 		{
@@ -151,13 +151,13 @@ public class ZombieBase : MonoBehaviour
 			foreach( RaycastHit2D hit in hits )
 			{
 				hit.collider.gameObject.SendMessage("DropBlood", -this.AttackPower);
-				if( !flag )
+				if( !haveAttack )
 				{
-					flag = true;
+					haveAttack = true;
 				}
 			}
 			
-			if( flag == true )
+			if( haveAttack == true )
 			{
                
 				return;
@@ -168,13 +168,13 @@ public class ZombieBase : MonoBehaviour
 			{
 
                 hit.collider.gameObject.SendMessage("DropBlood", this.AttackPower);
-				if( !flag )
+				if( !haveAttack )
 				{
-					flag = true;
+					haveAttack = true;
 				}
 			}
 			
-			if( flag == true )
+			if( haveAttack == true )
 			{
 				return;
 			}

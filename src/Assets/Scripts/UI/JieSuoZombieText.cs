@@ -4,7 +4,7 @@ public class JieSuoZombieText : MonoBehaviour
 {
 	public tk2dTextMesh jieSuoTile;//文本
 	float pastTime;//过去的时间
-	bool flag;
+	bool isFading;
 	float continueTime = 0.5f;
 	float alpha = 1.0f;//alpha值
 
@@ -15,10 +15,10 @@ public class JieSuoZombieText : MonoBehaviour
 
 	void Update()
 	{
-		if (!flag) {
+		if (!isFading) {
 			pastTime += Time.deltaTime;
 			if (pastTime >= continueTime) {
-				flag = true;
+				isFading = true;
 				pastTime = 0;
 			}
 		} else {

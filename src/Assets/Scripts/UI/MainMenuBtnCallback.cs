@@ -92,7 +92,7 @@ public class MainMenuBtnCallback : MonoBehaviour
 
 	}
 
-	protected void aaa()
+	protected void MoveSetBackBtnUp()
 	{
 		HOTween.To(setBackBtn.transform, 1, new TweenParms().Prop("position", new Vector3(0, 2.1f, 0), false).Ease(EaseType.EaseOutBack));
 	}
@@ -113,14 +113,14 @@ public class MainMenuBtnCallback : MonoBehaviour
 	{
 
 		HOTween.To(ui_setObj.transform, 1, new TweenParms().Prop("position", new Vector3(0, 4.3f, 0), false).Ease(EaseType.EaseInBack).Delay(0.05f)
-		           .OnComplete(aaa01));
+		           .OnComplete(HideSetPanel));
 		HOTween.To(setBackBtn.transform, 1, new TweenParms().Prop("position", new Vector3(0, 3.6f, -2), false).Ease(EaseType.EaseInBack));
 		SoundManager.Single.PlayMenuEffect();
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.Chain);
 
 	}
 
-	protected void aaa01()
+	protected void HideSetPanel()
 	{
 		ui_set.SetActive(false);
 	}

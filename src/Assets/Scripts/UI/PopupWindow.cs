@@ -40,7 +40,7 @@ public class PopupWindow : MonoBehaviour
 		}
 	}
 
-	public void setTest(string str)
+	public void setText(string str)
 	{
 		charText.text = str;
 	}

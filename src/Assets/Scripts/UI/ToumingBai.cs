@@ -15,18 +15,18 @@ public class ToumingBai : MonoBehaviour
 
 	public void Show()
 	{
-		Invoke("aaa", 0.5f);
+		Invoke("Flash", 0.5f);
 	}
 
 	public void NotShow()
 	{
-		CancelInvoke("aaa");
+		CancelInvoke("Flash");
 		iTween.Stop(gameObject);
 		gameObject.GetComponent<SpriteRenderer>().color = Color.clear;
 	}
 
 
-	void aaa()
+	void Flash()
 	{
 		gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 		Hashtable ht = new Hashtable();

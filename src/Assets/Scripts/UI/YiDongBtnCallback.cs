@@ -4,7 +4,7 @@ using System;
 public class YiDongBtnCallback : MonoBehaviour
 {
 	public tk2dUIItem yiDongBtn;
-	private bool flag;
+	private bool isDragging;
 	private float yiDongBtnX;
 	private float yiDongBtnY;
 	public GameObject[] humanAndBuildingExplains;
@@ -19,15 +19,15 @@ public class YiDongBtnCallback : MonoBehaviour
 
 	void Update()
 	{
-		if (flag) {
+		if (isDragging) {
 			if (BuDuiBtnPosition4Index(yiDongBtn.transform.position) != -1) {
 				GameManager.Single.Log("BuDuiBtnPosition4Index" + BuDuiBtnPosition4Index(yiDongBtn.transform.position));
 			} else if (BuildingBtnPosition4Index(yiDongBtn.transform.position) != -1) {
 				GameManager.Single.Log("BuildingBtnPosition4Index" + BuildingBtnPosition4Index(yiDongBtn.transform.position));
 			} else {
 				isDirection = false;
-				foreach (GameObject game in humanAndBuildingExplains) {
-					game.SetActive(false);
+				foreach (GameObject explain in humanAndBuildingExplains) {
+					explain.SetActive(false);
 				}
 			}
 
@@ -42,9 +42,9 @@ public class YiDongBtnCallback : MonoBehaviour
 
 		GameManager.Single.Log("Down");
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		flag = true;
-		if (IsInvoking("aaa")) {
-			CancelInvoke("aaa");
+		isDragging = true;
+		if (IsInvoking("HideExplains")) {
+			CancelInvoke("HideExplains");
 			Debug.LogError("取消了，取消了，取消了");
 		}
 
@@ -53,13 +53,13 @@ public class YiDongBtnCallback : MonoBehaviour
 	void PressYiDongBtnUp()
 	{
 		GameManager.Single.Log("U牌");
-		flag = false;
+		isDragging = false;
 		if (isDirection) {
-			Invoke("aaa", 2.0f);
+			Invoke("HideExplains", 2.0f);
 		} else {
 			yiDongBtn.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(yiDongBtnX, yiDongBtnY, 9.0f));
-			foreach (GameObject game in humanAndBuildingExplains) {
-				game.SetActive(false);
+			foreach (GameObject explain in humanAndBuildingExplains) {
+				explain.SetActive(false);
 			}
 		}
 	}
@@ -88,28 +88,28 @@ public class YiDongBtnCallback : MonoBehaviour
 	int BuildingBtnPosition4Index(Vector3 position)
 	{
 		int count = GameManager.Single.BuildingBtnPosition.Count;
-		int count1 = GameManager.Single.BuDuiBtnPosition.Count;
+		int buDuiCount = GameManager.Single.BuDuiBtnPosition.Count;
 		GameManager.Single.Log(count);
-		GameManager.Single.Log(count1);
+		GameManager.Single.Log(buDuiCount);
 		for (int i = 0; i < count; i++) {
 			if (yiDongBtn.transform.position.x + 0.15f > GameManager.Single.BuildingBtnPosition[i].x) {
 				if (yiDongBtn.transform.position.x - 0.15f < GameManager.Single.BuildingBtnPosition[i].x) {
 					isDirection = true;
-					humanAndBuildingExplains[count1 + i].SetActive(true);
-					humanAndBuildingExplains[count1 + i].transform.position = new Vector3(GameManager.Single.BuildingBtnPosition[i].x - 0.4f, -1, -1);
+					humanAndBuildingExplains[buDuiCount + i].SetActive(true);
+					humanAndBuildingExplains[buDuiCount + i].transform.position = new Vector3(GameManager.Single.BuildingBtnPosition[i].x - 0.4f, -1, -1);
 
-					return i + count1;
+					return i + buDuiCount;
 				}
 			}
 		}
 		return -1;
 	}
 
-	void aaa()
+	void HideExplains()
 	{
 		yiDongBtn.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(yiDongBtnX, yiDongBtnY, 9.0f));
-		foreach (GameObject game in humanAndBuildingExplains) {
-			game.SetActive(false);
+		foreach (GameObject explain in humanAndBuildingExplains) {
+			explain.SetActive(false);
 		}
 	}
 }
