@@ -66,7 +66,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type">大招类型</param>
     /// <returns>生命值</returns>
-    public int MaxHP(DaZhaoData.DaZhaoType type)
+    public int MaxHP(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).MaxHP;
     }
@@ -79,7 +79,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type">大招类型</param>
     /// <returns>移动速度</returns>
-    public float MoveSpeed(DaZhaoData.DaZhaoType type)
+    public float MoveSpeed(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).MoveSpeed;
     }
@@ -91,7 +91,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type"></param>
     /// <returns></returns>
-    public string AnimationName_walk(DaZhaoData.DaZhaoType type)
+    public string AnimationName_walk(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).AnimationName_walk;
     }
@@ -102,7 +102,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type"></param>
     /// <returns></returns>
-    public string AnimationName_die(DaZhaoData.DaZhaoType type)
+    public string AnimationName_die(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).AnimationName_die;
     }
@@ -113,7 +113,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type"></param>
     /// <returns></returns>
-    public string AnimationName_attack(DaZhaoData.DaZhaoType type)
+    public string AnimationName_attack(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).AnimationName_attack;
     }
@@ -127,7 +127,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type">大招类型</param>
     /// <returns>攻击力</returns>
-    public int AttackPower(DaZhaoData.DaZhaoType type)
+    public int AttackPower(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).AttatckPower;
     }
@@ -140,7 +140,7 @@ public class DaZhaoData
     /// </summary>
     /// <param name="type">大招类型</param>
     /// <returns>攻击范围</returns>
-    public float AttackRange(DaZhaoData.DaZhaoType type)
+    public float AttackRange(DaZhaoType type)
     {
         return single.DaZhaoData4Type(type).AttackRange;
     }
@@ -156,8 +156,8 @@ public class DaZhaoData
         XMLNode node = parser.Parse(XMLData_text());
 
         XMLNodeList nodeList = node.GetNodeList("ROOT>0>table");
-        int num = nodeList.Count;
-        for (int i = 0; i < num; i++)
+        int count = nodeList.Count;
+        for (int i = 0; i < count; i++)
         {
             string daZhaoName = node.GetValue("ROOT>0>table>" + i + ">@daZhaoName");
             string maxHP = node.GetValue("ROOT>0>table>" + i + ">@maxHP");
@@ -192,31 +192,30 @@ public class DaZhaoData
     private string XMLData_text()
     {
         UnityEngine.TextAsset textAsset = (UnityEngine.TextAsset)UnityEngine.Resources.Load("DaZhaoData", typeof(UnityEngine.TextAsset));
-        string text = textAsset.text;
-        return text;
+        return textAsset.text;
     }
 
-    private DaZhaoData_Config DaZhaoData4Type(DaZhaoData.DaZhaoType type)
+    private DaZhaoData_Config DaZhaoData4Type(DaZhaoType type)
     {
         DaZhaoData_Config result = null;
         switch (type)
         {
-            case DaZhaoData.DaZhaoType.HunHeBuDui:
+            case DaZhaoType.HunHeBuDui:
                 result = DaZhaoData4DaZhaoName("hunHeBuDui");
                 break;
-            case DaZhaoData.DaZhaoType.JiaoRouJi:
+            case DaZhaoType.JiaoRouJi:
                 result = DaZhaoData4DaZhaoName("jiaoRouJi");
                 break;
-            case DaZhaoData.DaZhaoType.JiQiRen:
+            case DaZhaoType.JiQiRen:
                 result = DaZhaoData4DaZhaoName("jiQiRen");
                 break;
-			case DaZhaoData.DaZhaoType.JiQiRen_orc:
+			case DaZhaoType.JiQiRen_orc:
                 result = DaZhaoData4DaZhaoName("jiQiRen_orc");
                 break;
-            case DaZhaoData.DaZhaoType.FeiJi:
+            case DaZhaoType.FeiJi:
                 result = DaZhaoData4DaZhaoName("feiJi");
                 break;
-            case DaZhaoData.DaZhaoType.Psz:
+            case DaZhaoType.Psz:
                 result = DaZhaoData4DaZhaoName("psz");
                 break;
         }

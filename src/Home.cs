@@ -69,7 +69,7 @@ public class Home : MonoBehaviour{
 		switch(curType)
 		{
 			case HomeType.HumanHome:
-				if(((GameManager.Single.CurHumanBlood)/(float)ConfigData.homeBlood[GameManager.Single.CurLevel-1])<=0.2f)
+				if(((GameManager.Single.CurHumanBlood)/ConfigData.homeBlood[GameManager.Single.CurLevel-1])<=0.2f)
 				{
 					knightHome.color = Color.clear;
 					if(knightHome_po.color==Color.clear)
@@ -88,7 +88,7 @@ public class Home : MonoBehaviour{
 				break;
 				
 			case HomeType.ZombieHome:
-				if(((GameManager.Single.CurHumanBlood)/(float)ConfigData.homeBlood[GameManager.Single.CurLevel-1])<=0.2f)
+				if(((GameManager.Single.CurHumanBlood)/ConfigData.homeBlood[GameManager.Single.CurLevel-1])<=0.2f)
 				{
 					knightHome.color = Color.clear;
 					if(knightHome_po.color==Color.clear)

@@ -83,7 +83,7 @@ public class HumanData
     /// </summary>
     /// <param name="type">人物类型</param>
     /// <returns>生命值</returns>
-    public int MaxHP(HumanData.HumanType type)
+    public int MaxHP(HumanType type)
     {
         return single.HumanData4Type(type).MaxHP;
     }
@@ -96,7 +96,7 @@ public class HumanData
     /// </summary>
     /// <param name="type">人物类型</param>
     /// <returns>移动速度</returns>
-    public float MoveSpeed(HumanData.HumanType type)
+    public float MoveSpeed(HumanType type)
     {
         return single.HumanData4Type(type).MoveSpeed;
     }
@@ -108,7 +108,7 @@ public class HumanData
     /// </summary>
     /// <param name="type"></param>
     /// <returns></returns>
-    public string AnimationName_walk(HumanData.HumanType type)
+    public string AnimationName_walk(HumanType type)
     {
         return single.HumanData4Type(type).AnimationName_walk;
     }
@@ -119,7 +119,7 @@ public class HumanData
     /// </summary>
     /// <param name="type"></param>
     /// <returns></returns>
-    public string AnimationName_die(HumanData.HumanType type)
+    public string AnimationName_die(HumanType type)
     {
         return single.HumanData4Type(type).AnimationName_die;
     }
@@ -130,7 +130,7 @@ public class HumanData
     /// </summary>
     /// <param name="type"></param>
     /// <returns></returns>
-    public string AnimationName_attack(HumanData.HumanType type)
+    public string AnimationName_attack(HumanType type)
     {
         return single.HumanData4Type(type).AnimationName_attack;
     }
@@ -144,7 +144,7 @@ public class HumanData
     /// </summary>
     /// <param name="type">人物类型</param>
     /// <returns>攻击力</returns>
-    public int AttackPower(HumanData.HumanType type)
+    public int AttackPower(HumanType type)
     {
         return single.HumanData4Type(type).AttatckPower;
     }
@@ -157,7 +157,7 @@ public class HumanData
     /// </summary>
     /// <param name="type">人物类型</param>
     /// <returns>攻击范围</returns>
-    public float AttackRange(HumanData.HumanType type)
+    public float AttackRange(HumanType type)
     {
         return single.HumanData4Type(type).AttackRange;
     }
@@ -170,7 +170,7 @@ public class HumanData
     /// </summary>
     /// <param name="type">人物类型</param>
     /// <returns>掉XP落值</returns>
-    public int DropXPValue(HumanData.HumanType type)
+    public int DropXPValue(HumanType type)
     {
         return single.HumanData4Type(type).DropXPValue;
     }
@@ -187,8 +187,8 @@ public class HumanData
         XMLNode node = parser.Parse(XMLData_text());
 
         XMLNodeList nodeList = node.GetNodeList("ROOT>0>table");
-        int num = nodeList.Count;
-        for (int i = 0; i < num; i++)
+        int count = nodeList.Count;
+        for (int i = 0; i < count; i++)
         {
             string humanName = node.GetValue("ROOT>0>table>" + i + ">@humanName");
             string maxHP = node.GetValue("ROOT>0>table>" + i + ">@maxHP");
@@ -227,46 +227,45 @@ public class HumanData
     private string XMLData_text()
     {
         UnityEngine.TextAsset textAsset = (UnityEngine.TextAsset)UnityEngine.Resources.Load("HumanData", typeof(UnityEngine.TextAsset));
-        string text = textAsset.text;
-        return text;
+        return textAsset.text;
     }
 
-    private HumanData_Config HumanData4Type(HumanData.HumanType type)
+    private HumanData_Config HumanData4Type(HumanType type)
     {
         HumanData_Config result = null;
         switch (type)
         {
-            case HumanData.HumanType.BingRen:
+            case HumanType.BingRen:
                 result = HumanData4HumanName("bingRen");
                 break;
-            case HumanData.HumanType.BoShi:
+            case HumanType.BoShi:
                 result = HumanData4HumanName("boShi");
                 break;
-            case HumanData.HumanType.Boy:
+            case HumanType.Boy:
                 result = HumanData4HumanName("boy");
                 break;
-            case HumanData.HumanType.GongRen01:
+            case HumanType.GongRen01:
                 result = HumanData4HumanName("gongRen01");
                 break;
-            case HumanData.HumanType.GongRen02:
+            case HumanType.GongRen02:
                 result = HumanData4HumanName("gongRen02");
                 break;
-            case HumanData.HumanType.JiuGui:
+            case HumanType.JiuGui:
                 result = HumanData4HumanName("jiuGui");
                 break;
-            case HumanData.HumanType.MuShi:
+            case HumanType.MuShi:
                 result = HumanData4HumanName("muShi");
                 break;
-            case HumanData.HumanType.Police:
+            case HumanType.Police:
                 result = HumanData4HumanName("police");
                 break;
-            case HumanData.HumanType.YuanGong01:
+            case HumanType.YuanGong01:
                 result = HumanData4HumanName("yuanGong01");
                 break;
-            case HumanData.HumanType.YuanGong02:
+            case HumanType.YuanGong02:
                 result = HumanData4HumanName("yuanGong02");
                 break;
-			case HumanData.HumanType.Tank:
+			case HumanType.Tank:
                 result = HumanData4HumanName("tank");
                 break;
         }

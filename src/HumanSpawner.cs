@@ -250,7 +250,7 @@ public class HumanSpawner : MonoBehaviour
          * */
         TextAsset file = null;
 
-        switch ((int)(GameManager.Single.CurLevel))
+        switch (GameManager.Single.CurLevel)
         {
             case 5:
                 file = Resources.Load("Level5", typeof(TextAsset)) as TextAsset;

@@ -70,7 +70,7 @@ public class LuZhangAndXiuLiBrnCallback : MonoBehaviour
 	void Awake () 
     {
         xiuLiIsWorking = false;
-        Holoville.HOTween.HOTween.Init(true,true,true);
+        HOTween.Init(true,true,true);
         curXiuLiGong = new XiuLiGong(xiuLiGongAnimate);
         curXiuLiGong.XiuLiGongAnimate.AnimationEventTriggered = HandleAnimationEvent;
         curXiuLiGong.XiuLiGongAnimate.AnimationCompleted = HandleAnimationCompletedEvent;
@@ -105,7 +105,7 @@ public class LuZhangAndXiuLiBrnCallback : MonoBehaviour
             GameManager.Single.Log("你用了修理工！！");
             curXiuLiGong.CurStatus = XiuLiGong.XiuLiGongStatus.MoveRight;
             TweenParms xp = new TweenParms().Prop("position", xiuLiGongTargetPosition.transform.position).OnComplete(completeCallBack1).Ease(EaseType.Linear);
-            Holoville.HOTween.HOTween.To(curXiuLiGong.XiuLiGongAnimate.gameObject.transform, 2, xp);
+            HOTween.To(curXiuLiGong.XiuLiGongAnimate.gameObject.transform, 2, xp);
         }
         else if ((!GameManager.Single.IsShowLXTile) && (!xiuLiIsWorking))
         {
@@ -182,7 +182,7 @@ public class LuZhangAndXiuLiBrnCallback : MonoBehaviour
             curXiuLiNum = 0;
             curXiuLiGong.CurStatus = XiuLiGong.XiuLiGongStatus.MoveLeft;
             TweenParms xp2 = new TweenParms().Prop("position", new Vector3(-4.60f, -0.54f, -1.0f)).OnComplete(completeCallBack2).Ease(EaseType.Linear);
-            Holoville.HOTween.HOTween.To(curXiuLiGong.XiuLiGongAnimate.gameObject.transform, 4, xp2);
+            HOTween.To(curXiuLiGong.XiuLiGongAnimate.gameObject.transform, 4, xp2);
         }      
     }
     // 帧事件的回调
@@ -209,7 +209,7 @@ public class LuZhangAndXiuLiBrnCallback : MonoBehaviour
     {
         curXiuLiGong.CurStatus = XiuLiGong.XiuLiGongStatus.MoveRight;
         TweenParms xp = new TweenParms().Prop("position", xiuLiGongTargetPosition.transform.position).OnComplete(completeCallBack1).Ease(EaseType.Linear);
-        Holoville.HOTween.HOTween.To(curXiuLiGong.XiuLiGongAnimate.gameObject.transform, 2, xp);
+        HOTween.To(curXiuLiGong.XiuLiGongAnimate.gameObject.transform, 2, xp);
     }
     private void pressLuZhangBtnEndCallback()
     {

@@ -14,7 +14,7 @@ public class PauseGamenBtnsCallback : MonoBehaviour
     private Vector3 mainmenuCharRealityPosition;
     void Awake()
     {
-        Holoville.HOTween.HOTween.Init(true, true, true);
+        HOTween.Init(true, true, true);
         moreGamesCharRealityPosition = new Vector3(0, -1.9f, 0);
         continueCharRealityPosition = new Vector3(0, -0.15f, 0);
         resumeCharRealityPosition = new Vector3(0, -0.75f, 0);

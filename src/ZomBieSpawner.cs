@@ -278,7 +278,7 @@ public class ZomBieSpawner : MonoBehaviour
 
         TextAsset file = null;
 
-        switch ((int)(GameManager.Single.CurLevel))
+        switch (GameManager.Single.CurLevel)
         {
 
             case 1:

@@ -49,7 +49,7 @@ public class ZombieController_Occupy : MonoBehaviour
     /// 僵尸类型
     /// </summary>
     public ZombieData.ZombieType curType;
-    private ZombieController_Occupy.ZombieStatus curStatus;
+    private ZombieStatus curStatus;
     /// <summary>
     /// 自爆特效
     /// </summary>
@@ -406,7 +406,7 @@ public class ZombieController_Occupy : MonoBehaviour
             if (curType == ZombieData.ZombieType.Hou && !zombieIsJump && zombieJumpIntervalTime >= ConfigData.zombieJumpIntervalTime)
             {
                 //跳动的僵尸处理
-                float probability = UnityEngine.Random.Range(0f, 1f);
+                float probability = Random.Range(0f, 1f);
                 if (probability <= ConfigData.zombieJumpProbability)
                 {
                     zombieIsJump = true;

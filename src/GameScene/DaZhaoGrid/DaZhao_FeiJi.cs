@@ -56,7 +56,7 @@ public class DaZhao_FeiJi : MonoBehaviour
         tk2dSpriteAnimationFrame frame = clip.GetFrame(frameNo);
         if (frame.eventInfo.Equals("attack"))
         {
-            GameObject obj = Instantiate(baozha, transform.position + Vector3.down * 0.5f, Quaternion.identity) as GameObject;
+            Instantiate(baozha, transform.position + Vector3.down * 0.5f, Quaternion.identity);
             //它一爆炸就让他露出来
             touMingBaibai.Show();
         }

@@ -4,7 +4,7 @@ public class SunShine : MonoBehaviour {
 	public tk2dSprite sprite;
 	void Start () {
 		HOTween.Init(true, true, true);
-		Sequence sequence = new Sequence(new SequenceParms().Loops(-1, Holoville.HOTween.LoopType.Restart));
+		Sequence sequence = new Sequence(new SequenceParms().Loops(-1, LoopType.Restart));
 		
 		sequence.Append(HOTween.To(sprite.gameObject.transform, 4, new TweenParms().Prop("rotation", new Vector3(0, 0, -40), false)));
 		sequence.Append(HOTween.To(sprite.gameObject.transform, 0.5f, new TweenParms().Prop("localScale", new Vector3(1.4f, 1.4f, 0), false)));
