@@ -268,10 +268,10 @@ public class GameManager
             single.IsShowLXTile = false;
             single.touMingBaiIsShow = false;
             single.ConsumeTime = 0;
-            single.CurGold = 500;
+            single.CurGold = ConfigData.initialGoldNum;
             single.CurPopulationNum = 0;
-            single.MaxPopulationNum = 5;
-            single.CurXPNum = 0;
+            single.MaxPopulationNum = ConfigData.initialPopulationNum;
+            single.CurXPNum = ConfigData.initialXPNum;
             single.CurHumanBlood = ConfigData.homeBlood[single.CurLevel - 1] / 2f;
             //初始化小人部队
             if (BuDuiBtnIsActive == null)

@@ -32,9 +32,9 @@ public class TapToStartBtn : MonoBehaviour {
         GameManager.Single.CurPattern = GameManager.Pattern.None;
 
 
-        if (!PlayerPrefs.HasKey("FirstGame"))
+        if (!PlayerPrefs.HasKey(ConfigData.FirstGame))
         {
-            PlayerPrefs.SetString("FirstGame", "false");
+            PlayerPrefs.SetString(ConfigData.FirstGame, "false");
             // 当游戏第一次玩，初始化关卡数据
             InitFirstGameData_human();
             InitFirstGameData_zombie();

@@ -330,7 +330,7 @@ public class ZombieController : MonoBehaviour
         if (CurStatus == ZombieStatus.WALK)
         {
             zombieJumpIntervalTime += Time.deltaTime;
-            if (curType == ZombieData.ZombieType.Hou && !zombieIsJump && zombieJumpIntervalTime >= 1f && !isBetray)
+            if (curType == ZombieData.ZombieType.Hou && !zombieIsJump && zombieJumpIntervalTime >= ConfigData.zombieJumpIntervalTime && !isBetray)
             {
                 bool isjump = false;
                 GameManager.Single.Log("你你你你你" + Mathf.Abs(animaticSprite.gameObject.transform.position.x - (-3.3f)));
@@ -340,7 +340,7 @@ public class ZombieController : MonoBehaviour
                 }
                 GameManager.Single.Log(zombieJumpIntervalTime);
                 float ran = UnityEngine.Random.Range(0f, 1f);
-                if (ran <= 0.9f && isjump)
+                if (ran <= ConfigData.zombieJumpProbability && isjump)
                 {
                     zombieIsJump = true;
                     CurStatus = ZombieStatus.JUMP;
@@ -388,18 +388,18 @@ public class ZombieController : MonoBehaviour
     //正常的攻击情况
     private void Attack_normal()
     {
-        bool flag = false;
+        bool haveAttack = false;
         RaycastHit2D[] hits = Physics2D.LinecastAll(this.transform.position, this.transform.position + this.transform.right * this.AttackRange * -1f, 1 << LayerMask.NameToLayer("LuZhang"));
         foreach (RaycastHit2D hit in hits)
         {
             hit.collider.gameObject.SendMessage("DropBlood", -this.AttackPower);
-            if (!flag)
+            if (!haveAttack)
             {
-                flag = true;
+                haveAttack = true;
             }
         }
 
-        if (flag == true)
+        if (haveAttack == true)
         {
             return;
         }
@@ -408,13 +408,13 @@ public class ZombieController : MonoBehaviour
         foreach (RaycastHit2D hit in hits)
         {
             hit.collider.gameObject.SendMessage("DropBlood", this.AttackPower);
-            if (!flag)
+            if (!haveAttack)
             {
-                flag = true;
+                haveAttack = true;
             }
         }
 
-        if (flag == true)
+        if (haveAttack == true)
         {
             return;
         }
@@ -429,15 +429,15 @@ public class ZombieController : MonoBehaviour
     //反转之后的攻击情况
     private void Attack_betray()
     {
-        bool flag = false;
+        bool haveAttack = false;
         RaycastHit2D[] hits = Physics2D.LinecastAll(this.transform.position, this.transform.position + this.transform.right * this.AttackRange, 1 << LayerMask.NameToLayer("Zombie"));
         foreach (RaycastHit2D hit in hits)
         {
             hit.collider.gameObject.SendMessage("DropBlood", this.AttackPower);
-            flag = true;
+            haveAttack = true;
         }
 
-        if (flag == true)
+        if (haveAttack == true)
         {
             return;
         }

@@ -5,7 +5,7 @@ public class ShopTile : MonoBehaviour
 	public tk2dTextMesh tileChar;//文本
 	public tk2dSprite sp;
 	float pastTime;//过去的时间
-	bool flag;
+	bool isFading;
 	float continueTime = 0.5f;
 	float alpha = 1.0f;//alpha值
 	int curType;
@@ -24,11 +24,11 @@ public class ShopTile : MonoBehaviour
 
 	void Update()
 	{
-		if (!flag) {
+		if (!isFading) {
 			pastTime += Time.fixedDeltaTime;
 			GameManager.Single.Log(Time.fixedDeltaTime);
 			if (pastTime >= continueTime) {
-				flag = true;
+				isFading = true;
 				pastTime = 0f;
 			}
 		} else {
@@ -67,13 +67,13 @@ public class ShopTile : MonoBehaviour
 	public void SetTileChar_haveEnoughGold(int type)
 	{
 		switch (type) {
-		case 1:
+		case charString.LuZhangChar:
 			tileChar.text = "Barricades will be available for you on Gameplay screen.";
 			break;
-		case 2:
+		case charString.XiuLiChar:
 			tileChar.text = "Engineer will be available for you in on Gameplay screen.";
 			break;
-		case 3:
+		case charString.xepuString:
 			tileChar.text = "1000XP have been in your XP Bar.";
 			break;
 		}
@@ -87,13 +87,13 @@ public class ShopTile : MonoBehaviour
 	public void SetTileChar_alreadyHave(int type)
 	{
 		switch (type) {
-		case 1:
+		case charString.LuZhangChar:
 			tileChar.text = "You have successfully bought barricades.";
 			break;
-		case 2:
+		case charString.XiuLiChar:
 			tileChar.text = "You just can hire one engineer every time.";
 			break;
-		case 3:
+		case charString.xepuString:
 			tileChar.text = string.Empty;
 			break;
 		}
