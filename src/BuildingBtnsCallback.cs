@@ -78,12 +78,12 @@ public class BuildingBtnsCallback : MonoBehaviour
 	public void pressBuilding01()
 	{
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		if(GetBtnIsActive(0) && GameManager.Single.BankCurNum_building < 4) {
+		if(GetBtnIsActive(0) && GameManager.Single.BankCurNum_building < ConfigData.bankMaxNum_building) {
 			GameManager.Single.BankCurNum_building++;
 			ActiveBtnMask(items[0], maskEffects[0], ConfigData.productZombieCD[0]);
 			MessageManager.Single.AddCurGoldNum_message(-ConfigData.buildingPrice[0]);
 		}
-		else if(GameManager.Single.BankCurNum_building >= 4) {
+		else if(GameManager.Single.BankCurNum_building >= ConfigData.bankMaxNum_building) {
 			AddMaxBuildingTile(0);
 		}
 		else
@@ -93,12 +93,12 @@ public class BuildingBtnsCallback : MonoBehaviour
 	public void pressBuilding02()
 	{
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		if(GetBtnIsActive(1)  && GameManager.Single.NongChangCurNum_building < 12) {
+		if(GetBtnIsActive(1)  && GameManager.Single.NongChangCurNum_building < ConfigData.nongChangMaxNum_building) {
 			GameManager.Single.NongChangCurNum_building++;
 			ActiveBtnMask(items[1], maskEffects[1], ConfigData.productZombieCD[1]);
 			MessageManager.Single.AddCurGoldNum_message(-ConfigData.buildingPrice[1]);
 		}
-		else if(GameManager.Single.NongChangCurNum_building >= 12) {
+		else if(GameManager.Single.NongChangCurNum_building >= ConfigData.nongChangMaxNum_building) {
 			AddMaxBuildingTile(1);
 		}
 		else
@@ -107,12 +107,12 @@ public class BuildingBtnsCallback : MonoBehaviour
 	public void pressBuilding03()
 	{
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		if(GetBtnIsActive(2) && GameManager.Single.PolicCurNum_building < 1) {
+		if(GetBtnIsActive(2) && GameManager.Single.PolicCurNum_building < ConfigData.policMaxNum_building) {
 			GameManager.Single.PolicCurNum_building++;
 			ActiveBtnMask(items[2], maskEffects[2], ConfigData.productZombieCD[2]);
 			MessageManager.Single.AddCurGoldNum_message(-ConfigData.buildingPrice[2]);
 		}
-		else if(GameManager.Single.PolicCurNum_building >= 1) {
+		else if(GameManager.Single.PolicCurNum_building >= ConfigData.policMaxNum_building) {
 			AddMaxBuildingTile(2);
 		}
 		else
@@ -121,14 +121,14 @@ public class BuildingBtnsCallback : MonoBehaviour
 	public void pressBuilding04()
 	{
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		if(GetBtnIsActive(3) && GameManager.Single.JunYingCurNum_building < 1) {
+		if(GetBtnIsActive(3) && GameManager.Single.JunYingCurNum_building < ConfigData.junYingMaxNum_building) {
 			if(buildingIsActives[3]) {
 				GameManager.Single.JunYingCurNum_building++;
 				ActiveBtnMask(items[3], maskEffects[3], ConfigData.productZombieCD[3]);
 				MessageManager.Single.AddCurGoldNum_message(-ConfigData.buildingPrice[3]);
 			}
 		}
-		else if(GameManager.Single.JunYingCurNum_building >= 1) {
+		else if(GameManager.Single.JunYingCurNum_building >= ConfigData.junYingMaxNum_building) {
 			AddMaxBuildingTile(3);
 		}
 		else
@@ -137,14 +137,14 @@ public class BuildingBtnsCallback : MonoBehaviour
 	public void pressBuilding05()
 	{
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		if(GetBtnIsActive(4) && GameManager.Single.RengZhaDanCurNum_building < 1) {
+		if(GetBtnIsActive(4) && GameManager.Single.RengZhaDanCurNum_building < ConfigData.rengZhaDanMaxNum_building) {
 			if(buildingIsActives[4]) {
 				GameManager.Single.RengZhaDanCurNum_building++;
 				ActiveBtnMask(items[4], maskEffects[4], ConfigData.productZombieCD[4]);
 				MessageManager.Single.AddCurGoldNum_message(-ConfigData.buildingPrice[4]);
 			}
 		}	
-		else if(GameManager.Single.RengZhaDanCurNum_building >= 1) {
+		else if(GameManager.Single.RengZhaDanCurNum_building >= ConfigData.rengZhaDanMaxNum_building) {
 			AddMaxBuildingTile(4);
 		}
 		else
@@ -153,14 +153,14 @@ public class BuildingBtnsCallback : MonoBehaviour
 	public void pressBuilding06()
 	{
 		SoundManager.Single.PlayGameEffect(SoundManager.GameEffectType.ClickBtn);
-		if(GetBtnIsActive(5) && GameManager.Single.JiaoTangCurNum_building < 1) {
+		if(GetBtnIsActive(5) && GameManager.Single.JiaoTangCurNum_building < ConfigData.jiaoTangMaxNum_building) {
 			if(buildingIsActives[5]) {
 				GameManager.Single.JiaoTangCurNum_building++;
 				ActiveBtnMask(items[5], maskEffects[5], ConfigData.productZombieCD[5]);
 				MessageManager.Single.AddCurGoldNum_message(-ConfigData.buildingPrice[5]);
 			}
 		}
-		else if(GameManager.Single.JiaoTangCurNum_building >= 1) {
+		else if(GameManager.Single.JiaoTangCurNum_building >= ConfigData.jiaoTangMaxNum_building) {
 			AddMaxBuildingTile(5);
 		}
 		else
@@ -245,7 +245,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 		ShowBuilding(banks[bankIndex]);
 		bankIndex++;
 		GameManager.Single.AddGoldSpeed = ConfigData.addGoldSpeed[GameManager.Single.BankCurNum_building];
-		if(GameManager.Single.BankCurNum_building >= 4 && !allXiaoGouGou[0].gameObject.activeInHierarchy){
+		if(GameManager.Single.BankCurNum_building >= ConfigData.bankMaxNum_building && !allXiaoGouGou[0].gameObject.activeInHierarchy){
 			allXiaoGouGou[0].gameObject.SetActive(true);
 		}
 	}
@@ -258,7 +258,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 		MessageManager.Single.AddMaxPopulationNum_message(5);
 
 		GameManager.Single.Log(GameManager.Single.NongChangCurNum_building);
-		if (GameManager.Single.NongChangCurNum_building >= 12 && !allXiaoGouGou[1].gameObject.activeInHierarchy) {
+		if (GameManager.Single.NongChangCurNum_building >= ConfigData.nongChangMaxNum_building && !allXiaoGouGou[1].gameObject.activeInHierarchy) {
 			allXiaoGouGou[1].gameObject.SetActive(true);
 		}
 	}
@@ -273,7 +273,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 		ShowBuilding(police);
 		GameManager.Single.PolicCurNum_building++;
 
-		if(GameManager.Single.PolicCurNum_building >= 1 && !allXiaoGouGou[2].gameObject.activeInHierarchy) {
+		if(GameManager.Single.PolicCurNum_building >= ConfigData.policMaxNum_building && !allXiaoGouGou[2].gameObject.activeInHierarchy) {
 			allXiaoGouGou[2].gameObject.SetActive(true);
 		}
 
@@ -296,7 +296,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 		ShowBuilding(junYing);
 		GameManager.Single.JunYingCurNum_building++;
 
-		if(GameManager.Single.JunYingCurNum_building >= 1 && !allXiaoGouGou[3].gameObject.activeInHierarchy) {
+		if(GameManager.Single.JunYingCurNum_building >= ConfigData.junYingMaxNum_building && !allXiaoGouGou[3].gameObject.activeInHierarchy) {
 			allXiaoGouGou[3].gameObject.SetActive(true);
 		}
 
@@ -315,7 +315,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 		ShowBuilding(rengZhaDan);
 		GameManager.Single.RengZhaDanCurNum_building++;
 
-		if(GameManager.Single.RengZhaDanCurNum_building >= 1 && !allXiaoGouGou[4].gameObject.activeInHierarchy) {
+		if(GameManager.Single.RengZhaDanCurNum_building >= ConfigData.rengZhaDanMaxNum_building && !allXiaoGouGou[4].gameObject.activeInHierarchy) {
 			allXiaoGouGou[4].gameObject.SetActive(true);
 		}
 	}
@@ -330,7 +330,7 @@ public class BuildingBtnsCallback : MonoBehaviour
 		ShowBuilding(jiaoTang);
 		GameManager.Single.JiaoTangCurNum_building++;
 
-		if(GameManager.Single.JiaoTangCurNum_building >= 1 && !allXiaoGouGou[5].gameObject.activeInHierarchy) {
+		if(GameManager.Single.JiaoTangCurNum_building >= ConfigData.jiaoTangMaxNum_building && !allXiaoGouGou[5].gameObject.activeInHierarchy) {
 			allXiaoGouGou[5].gameObject.SetActive(true);
 		}
 	}

@@ -172,8 +172,8 @@ public class LuZhangAndXiuLiBrnCallback : MonoBehaviour
     private void HandleAnimationCompletedEvent(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
     {
         curXiuLiNum++;
-        AddHomeBlood(100);
-        if (curXiuLiNum < 3)
+        AddHomeBlood(ConfigData.addHomeBlood4XiuLi);
+        if (curXiuLiNum < ConfigData.maxXiuLiNum)
         {
             curXiuLiGong.CurStatus = XiuLiGong.XiuLiGongStatus.Work;
         }
@@ -217,13 +217,13 @@ public class LuZhangAndXiuLiBrnCallback : MonoBehaviour
     }
     private void AddHomeBlood(float blood)
     {
-        if (GameManager.Single.CurHumanBlood >= 2500)
+        if (GameManager.Single.CurHumanBlood >= ConfigData.initialHumanBlood)
         {
             return;
         }
-        if (GameManager.Single.CurHumanBlood + blood >= 2500)
+        if (GameManager.Single.CurHumanBlood + blood >= ConfigData.initialHumanBlood)
         {
-            blood = 2500 - GameManager.Single.CurHumanBlood;
+            blood = ConfigData.initialHumanBlood - GameManager.Single.CurHumanBlood;
         }
         MessageManager.Single.AddHomeBlood(blood);
     }

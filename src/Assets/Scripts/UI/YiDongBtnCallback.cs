@@ -68,8 +68,8 @@ public class YiDongBtnCallback : MonoBehaviour
 	{
 		int count = GameManager.Single.BuDuiBtnPosition.Count;
 		for (int i = 0; i < count; i++) {
-			if (yiDongBtn.transform.position.x + 0.15f > GameManager.Single.BuDuiBtnPosition[i].x) {
-				if (yiDongBtn.transform.position.x - 0.15f < GameManager.Single.BuDuiBtnPosition[i].x) {
+			if (yiDongBtn.transform.position.x + ConfigData.tileSensitivity > GameManager.Single.BuDuiBtnPosition[i].x) {
+				if (yiDongBtn.transform.position.x - ConfigData.tileSensitivity < GameManager.Single.BuDuiBtnPosition[i].x) {
 					humanAndBuildingExplains[i].SetActive(true);
 					isDirection = true;
 					if (i == 0) {
@@ -92,8 +92,8 @@ public class YiDongBtnCallback : MonoBehaviour
 		GameManager.Single.Log(count);
 		GameManager.Single.Log(buDuiCount);
 		for (int i = 0; i < count; i++) {
-			if (yiDongBtn.transform.position.x + 0.15f > GameManager.Single.BuildingBtnPosition[i].x) {
-				if (yiDongBtn.transform.position.x - 0.15f < GameManager.Single.BuildingBtnPosition[i].x) {
+			if (yiDongBtn.transform.position.x + ConfigData.tileSensitivity > GameManager.Single.BuildingBtnPosition[i].x) {
+				if (yiDongBtn.transform.position.x - ConfigData.tileSensitivity < GameManager.Single.BuildingBtnPosition[i].x) {
 					isDirection = true;
 					humanAndBuildingExplains[buDuiCount + i].SetActive(true);
 					humanAndBuildingExplains[buDuiCount + i].transform.position = new Vector3(GameManager.Single.BuildingBtnPosition[i].x - 0.4f, -1, -1);
