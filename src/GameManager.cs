@@ -383,7 +383,7 @@ public class GameManager
 
     public void Log(object message)
     {
-        if (message == (object)"PressDownMoreGameBtn")
+        if (message == "PressDownMoreGameBtn")
         {
             moregamesplug.moregamesb();
         }
