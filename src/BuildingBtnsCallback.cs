@@ -271,7 +271,6 @@ public class BuildingBtnsCallback : MonoBehaviour
 
 		items[2].enabled = true;
 		ShowBuilding(police);
-		GameManager.Single.PolicCurNum_building++;
 
 		if(GameManager.Single.PolicCurNum_building >= ConfigData.policMaxNum_building && !allXiaoGouGou[2].gameObject.activeInHierarchy) {
 			allXiaoGouGou[2].gameObject.SetActive(true);
@@ -294,7 +293,6 @@ public class BuildingBtnsCallback : MonoBehaviour
 
 		items[3].enabled = true;
 		ShowBuilding(junYing);
-		GameManager.Single.JunYingCurNum_building++;
 
 		if(GameManager.Single.JunYingCurNum_building >= ConfigData.junYingMaxNum_building && !allXiaoGouGou[3].gameObject.activeInHierarchy) {
 			allXiaoGouGou[3].gameObject.SetActive(true);
@@ -313,7 +311,6 @@ public class BuildingBtnsCallback : MonoBehaviour
 
 		items[4].enabled = true;
 		ShowBuilding(rengZhaDan);
-		GameManager.Single.RengZhaDanCurNum_building++;
 
 		if(GameManager.Single.RengZhaDanCurNum_building >= ConfigData.rengZhaDanMaxNum_building && !allXiaoGouGou[4].gameObject.activeInHierarchy) {
 			allXiaoGouGou[4].gameObject.SetActive(true);
@@ -328,7 +325,6 @@ public class BuildingBtnsCallback : MonoBehaviour
 
 		items[5].enabled = true;
 		ShowBuilding(jiaoTang);
-		GameManager.Single.JiaoTangCurNum_building++;
 
 		if(GameManager.Single.JiaoTangCurNum_building >= ConfigData.jiaoTangMaxNum_building && !allXiaoGouGou[5].gameObject.activeInHierarchy) {
 			allXiaoGouGou[5].gameObject.SetActive(true);

@@ -116,7 +116,7 @@ public class HumanController : MonoBehaviour {
 
 
 
-        if(transform.position.x>=4 && !isDecreasePopulation && CurStatus != HumanStatus.DIE && CurStatus !=HumanStatus.DIE)
+        if(transform.position.x>=4 && !isDecreasePopulation && CurStatus != HumanStatus.DIE && CurStatus !=HumanStatus.Disappear)
         {
             CurStatus = HumanStatus.Disappear;
         }
@@ -159,7 +159,7 @@ public class HumanController : MonoBehaviour {
 
     public void DropBlood(int bloodNums)
     {
-        if (CurHP - bloodNums <= 0 && CurStatus != HumanStatus.Disappear)
+        if (CurHP - bloodNums <= 0 && CurStatus != HumanStatus.Disappear && CurStatus != HumanStatus.DIE)
         {
            
             SoundManager.Single.PlaySoundDie_Human();

@@ -108,7 +108,7 @@ public class HumanController_Occupy : MonoBehaviour
   
     public void DropBlood(int bloodNums)
     {
-        if (CurHP - bloodNums <= 0)
+        if (CurHP - bloodNums <= 0 && CurStatus != HumanStatus.DIE)
         {
             SoundManager.Single.PlaySoundDie_Human();
            

@@ -9,6 +9,7 @@ public class LiuXing : MonoBehaviour {
         foreach(tk2dSpriteAnimator  liuXinAnima in liuXinAnis)
         {
             liuXinAnima.Sprite.color = Color.clear;
+            liuXinAnima.AnimationCompleted = HandleAnimationCompletedEvent;
 
         }
       
@@ -21,7 +22,6 @@ public class LiuXing : MonoBehaviour {
 
 
         liuXinAnis[0].AnimationEventTriggered = HandleAnimationEvent;
-        liuXinAnis[0].AnimationCompleted = HandleAnimationCompletedEvent;
     }
 
     protected  void PlayLiuXinYu01()
@@ -73,12 +73,17 @@ public class LiuXing : MonoBehaviour {
 
     void HandleAnimationCompletedEvent(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip)
     {
-        Destroy(gameObject);
+        completedNum++;
+        if (completedNum == liuXinAnis.Length)
+        {
+            Destroy(gameObject);
+        }
     }
 
 
 
     public tk2dSpriteAnimator[] liuXinAnis;
+    private int completedNum;
    
    
     

@@ -41,7 +41,7 @@ public class NianYe : MonoBehaviour
     void FixedUpdate()
     {   
         //射击时显示射线路径
-        Debug.DrawLine(transform.position + Vector3.left * 0.9f, transform.position + Vector3.right * 0.3f, Color.red);
+        Debug.DrawLine(transform.position + Vector3.left * 0.3f, transform.position + Vector3.right * 0.9f, Color.red);
         //射击时进行射线探测
         RaycastHit2D[] raycastHitArray = Physics2D.LinecastAll(transform.position + Vector3.left * 0.3f, transform.position + Vector3.right * 0.9f, 1 << LayerMask.NameToLayer("Human"));
         foreach (RaycastHit2D hit in raycastHitArray)

@@ -252,7 +252,7 @@ public class ZombieController_Occupy : MonoBehaviour
                 curTime = 0;
             }
 
-            if (CurHP - bloodNums <= 0 && CurStatus != ZombieStatus.Disappear)
+            if (CurHP - bloodNums <= 0 && CurStatus != ZombieStatus.Disappear && CurStatus != ZombieStatus.DIE)
             {
 				//播放僵尸死亡
 				SoundManager.Single.PlaySoundDie_zombie(curType);
@@ -334,7 +334,7 @@ public class ZombieController_Occupy : MonoBehaviour
         if (curType == ZombieData.ZombieType.ZiBao)
         {
             //自爆撕裂者杀死周围的人
-            RaycastHit2D[] hits_human = Physics2D.LinecastAll(transform.position, transform.position + Vector3.left * AttackRange * 0.5f + Vector3.right * AttackRange, 1 << LayerMask.NameToLayer("Human"));
+            RaycastHit2D[] hits_human = Physics2D.LinecastAll(transform.position + Vector3.left * AttackRange * 0.5f, transform.position + Vector3.left * AttackRange * 0.5f + Vector3.right * AttackRange, 1 << LayerMask.NameToLayer("Human"));
 
             foreach (RaycastHit2D hit in hits_human)
             {
@@ -370,7 +370,7 @@ public class ZombieController_Occupy : MonoBehaviour
     private void Logic_normal()
     {
 		//已经移到塔楼的位置，并且没有被摧毁掉
-		if(transform.position.x >= 4 && !isDecreasePopulation && CurStatus != ZombieStatus.DIE && curStatus != ZombieStatus.DIE ){
+		if(transform.position.x >= 4 && !isDecreasePopulation && CurStatus != ZombieStatus.DIE && curStatus != ZombieStatus.Disappear ){
 			CurStatus = ZombieStatus.Disappear;
 		}
 		

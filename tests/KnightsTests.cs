@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -60,6 +61,11 @@ public class KnightsTests
         Assert.Contains("text tileText: Need to build more YURTS.", play.Do("click pressBuDui01Btn", "show"));
         Assert.Equal(5, GameManager.Single.CurPopulationNum);
         Assert.Equal(5, Play.Count("boy(Clone)"));
+
+        float top = -1;
+        for (int i = 0; i < 30; i++) Play.Find("BuDuiBtns").SendMessage("HumanSpawner", 0);
+        foreach (GameObject go in Engine.SceneObjects) if (go.name == "boy(Clone)") top = Math.Max(top, go.transform.position.y);
+        Assert.Equal(Play.Find("addHumanPoint").transform.position.y + 0.2f, top, 3);
     }
 
     [Fact]
@@ -93,6 +99,7 @@ public class KnightsTests
         Assert.True(GameManager.Single.BuDuiBtnIsActive[2] && GameManager.Single.BuDuiBtnIsActive[3]);
         play.Do("click pressBuilding06", "wait 10.1");
         Assert.True(Active("Church") && GameManager.Single.BuDuiBtnIsActive[4]);
+        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { GameManager.Single.PolicCurNum_building, GameManager.Single.JunYingCurNum_building, GameManager.Single.RengZhaDanCurNum_building, GameManager.Single.JiaoTangCurNum_building });
         Assert.DoesNotContain("gray pressBuDui05Btn", play.Show());
 
         for (int i = 0; i < 3; i++) play.Do("click pressBuilding01", "wait 3.1");
@@ -125,6 +132,13 @@ public class KnightsTests
         Play.Find("boy(Clone)").SendMessage("DropBlood", 1000);
         Assert.Contains("boy_die", play.Do("wait 0.1", "show"));
         Assert.Equal(population - 1, GameManager.Single.CurPopulationNum);
+
+        Play.Find("ZomBieSpawner").SendMessage("Spawner", "zombie01");
+        int xp = GameManager.Single.CurXPNum;
+        GameObject orc = Play.Find("zombie01");
+        orc.SendMessage("DropBlood", 1000);
+        orc.SendMessage("DropBlood", 1000);
+        Assert.Equal(xp + ZombieData.Single.DropXPValue(ZombieData.ZombieType.Zombie01), GameManager.Single.CurXPNum);
     }
 
     [Fact]
@@ -139,8 +153,12 @@ public class KnightsTests
         Assert.True(Play.Find("hou").transform.position.x < 4.2f - 1.7f);
 
         spawner.SendMessage("Spawner", "ziBao");
+        Vector3 landing = Play.Find("ziBao").transform.position + Vector3.left * 4.8f;
         Assert.Contains("Bat_zibao", play.Do("wait 0.1", "show"));
-        log = play.Do("wait 1.6");
+        play.Do("wait 1.3");
+        GameObject knight = (GameObject)UnityEngine.Object.Instantiate(Play.Find("BuDuiBtns").GetComponent<BuDuiBtnsCallback>().humanPrefabs[0], landing, Quaternion.identity);
+        log = play.Do("wait 0.2");
+        Assert.True(knight.GetComponent<HumanController>().CurHP < knight.GetComponent<HumanController>().MaxHP);
         Assert.Contains("zibao is jumped!!", log);
         Assert.Contains("sound: Sound/PingZiBaoZha", log);
         Assert.Equal(15, Play.Find("ziBao").GetComponent<ZombieController>().AttackPower);
@@ -237,6 +255,15 @@ public class KnightsTests
         Assert.NotEqual(Color.clear, Play.Find("toumingBai").GetComponent<SpriteRenderer>().color);
         play.Do("wait 5");
         Assert.True(Play.Find("PressDaZhao01Btn").GetComponent<tk2dUIItem>().enabled);
+
+        play.Do("click pressJiaSuBtn", "click pressJiaSuBtn");
+        List<Transform> mob = new List<Transform>();
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            HumanController knight = go.GetComponent<HumanController>();
+            if (knight != null && knight.IsHunHeBuDui && knight.CurStatus != HumanController.HumanStatus.DIE) mob.Add(knight.transform);
+        }
+        Assert.Equal(2, play.AtTheRightEdge(mob[0], mob[1]).Split("sound: Sound/Disappear").Length - 1);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,24 @@ public class OrcsTests
         Assert.Contains("sound: Sound/Attack_Boy", fight);
         Assert.Contains("sound: Sound/Die_Zombie01", fight);
         Assert.Contains("curPopulationNum: 0", play.Show());
+
+        Play.Find("BuDuiBtns").SendMessage("ProductZombie", 3);
+        Vector3 landing = Play.Find("ziBao").transform.position + Vector3.right * 4.8f;
+        play.Do("wait 1.4");
+        HumanController_Occupy behind = Knight(HumanData.HumanType.Boy, landing.x).GetComponent<HumanController_Occupy>();
+        play.Do("wait 0.2");
+        Assert.True(behind.CurHP < behind.MaxHP);
+
+        int xp = GameManager.Single.CurXPNum;
+        GameObject enemy = Knight(HumanData.HumanType.Boy, 0);
+        enemy.SendMessage("DropBlood", 1000);
+        enemy.SendMessage("DropBlood", 1000);
+        Assert.Equal(xp + HumanData.Single.DropXPValue(HumanData.HumanType.Boy), GameManager.Single.CurXPNum);
+
+        float top = -1;
+        for (int i = 0; i < 30; i++) Play.Find("BuDuiBtns").SendMessage("ProductZombie", 0);
+        foreach (GameObject go in Engine.SceneObjects) if (go.name == "zombie01") top = System.Math.Max(top, go.transform.position.y);
+        Assert.Equal(Play.Find("addHumanPoint").transform.position.y + 0.4f, top, 3);
     }
 
     [Fact]
@@ -72,7 +91,10 @@ public class OrcsTests
         play.Do("wait 0.5");
         Assert.True(X("zombie01") < x);
 
+        int xp = GameManager.Single.CurXPNum;
         turned.gameObject.SendMessage("DropBlood", 1000);
+        turned.gameObject.SendMessage("DropBlood", 1000);
+        Assert.Equal(xp + ZombieData.Single.DropXPValue(ZombieData.ZombieType.Zombie01), GameManager.Single.CurXPNum);
         Assert.Contains("zombie01_die", play.Do("wait 0.1", "show"));
         play.Do("wait 2");
         Assert.True(turned == null);
@@ -99,7 +121,11 @@ public class OrcsTests
         play.Do("wait 0.1");
 
         Knight(HumanData.HumanType.Boy, 0); Knight(HumanData.HumanType.Police, 2);
-        string meteors = play.Do("click PressDaZhao04Btn", "wait 3.5", "show");
+        string meteors = play.Do("click PressDaZhao04Btn", "wait 2.1");
+        tk2dSpriteAnimator[] falling = Play.Find("LiuXing(Clone)").GetComponent<LiuXing>().liuXinAnis;
+        meteors += play.Do("wait 1.4", "show");
+        Assert.Null(Play.Find("LiuXing(Clone)"));
+        Assert.All(falling, meteor => Assert.False(meteor.Playing));
         Assert.Contains("sound: Sound/Liuxing", meteors);
         Assert.Equal(2, Count(meteors, "sound: Sound/Die_Human"));
         Assert.True(GameManager.Single.daZhaoIsUsed[3]);
@@ -119,6 +145,15 @@ public class OrcsTests
         float knight = X("DaZhao_JiQiRen_zombie(Clone)");
         Assert.Contains("jiQiRen_orc_walk", play.Do("wait 1", "show"));
         Assert.True(X("DaZhao_JiQiRen_zombie(Clone)") > knight);
+
+        play.Do("click pressJiaSuBtn", "click pressJiaSuBtn");
+        List<Transform> orcs = new List<Transform>();
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            ZombieController_Occupy orc = go.GetComponent<ZombieController_Occupy>();
+            if (orc != null && orc.IsHunHeBuDui && orc.CurStatus != ZombieController_Occupy.ZombieStatus.DIE) orcs.Add(orc.transform);
+        }
+        Assert.Equal(2, Count(play.AtTheRightEdge(orcs[0], orcs[1]), "sound: Sound/Disappear"));
     }
 
     [Fact]

@@ -53,6 +53,18 @@ class Play
 
     public string Show() { return Do("show"); }
 
+    /// <summary>Puts each unit at the right edge (x 4), a frame apart, and gives what was printed meanwhile.</summary>
+    public string AtTheRightEdge(params Transform[] units)
+    {
+        string printed = "";
+        foreach (Transform unit in units)
+        {
+            unit.position = new Vector3(4, unit.position.y, 0);
+            printed += Do("wait 0.02");
+        }
+        return printed;
+    }
+
     /// <summary>Title, role, level and loading: the game of that level is running.</summary>
     public string StartLevel(string role, string level)
     {

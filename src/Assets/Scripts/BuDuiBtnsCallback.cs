@@ -241,7 +241,7 @@ public class BuDuiBtnsCallback : MonoBehaviour {
 				humanPrefabIndex = index;
 				break;
 			}
-			int randomDepth = Random.Range(0, adjustHumanPositionLength - 1);
+			int randomDepth = Random.Range(0, adjustHumanPositionLength);
 			GameObject obj = Instantiate(humanPrefabs[humanPrefabIndex],
 			                   addHumanPoint.gameObject.transform.position + Vector3.up * ConfigData.adjustHumanPosition[randomDepth] , 
 			                   Quaternion.identity) as GameObject;
@@ -268,7 +268,7 @@ public class BuDuiBtnsCallback : MonoBehaviour {
 			else {
 				zombiePrefabIndex = index;
 			}
-			int randomDepth = Random.Range(0, adjustHumanPositionLength - 1) + 3;
+			int randomDepth = Random.Range(0, adjustHumanPositionLength) + 3;
 			GameObject obj = Instantiate(zombiePrefabs[zombiePrefabIndex],
                                          addHumanPoint.gameObject.transform.position + Vector3.up * ConfigData.adjustHumanPosition[randomDepth - 3] + Vector3.up * 0.2f, 
 			                             Quaternion.identity) as GameObject;

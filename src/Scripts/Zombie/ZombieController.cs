@@ -219,7 +219,7 @@ public class ZombieController : MonoBehaviour
                 curTime = 0;
             }
 
-            if (CurHP - bloodNums <= 0)
+            if (CurHP - bloodNums <= 0 && curStatus != ZombieStatus.DIE)
             {
                 SoundManager.Single.PlaySoundDie_zombie(curType);
 
@@ -280,7 +280,7 @@ public class ZombieController : MonoBehaviour
     {
         if (curType == ZombieData.ZombieType.ZiBao && curStatus != ZombieStatus.DIE)
         {
-            RaycastHit2D[] hits = Physics2D.LinecastAll(this.transform.position, this.transform.position + Vector3.right * AttackRange * 0.5f + Vector3.left * AttackRange, 1 << LayerMask.NameToLayer("Human"));
+            RaycastHit2D[] hits = Physics2D.LinecastAll(this.transform.position + Vector3.right * AttackRange * 0.5f, this.transform.position + Vector3.right * AttackRange * 0.5f + Vector3.left * AttackRange, 1 << LayerMask.NameToLayer("Human"));
             foreach (RaycastHit2D hit in hits)
             {
                 Debug.LogError("自爆了自爆了");

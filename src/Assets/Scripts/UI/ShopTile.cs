@@ -25,14 +25,14 @@ public class ShopTile : MonoBehaviour
 	void Update()
 	{
 		if (!isFading) {
-			pastTime += Time.fixedDeltaTime;
+			pastTime += Time.unscaledDeltaTime;
 			GameManager.Single.Log(Time.fixedDeltaTime);
 			if (pastTime >= continueTime) {
 				isFading = true;
 				pastTime = 0f;
 			}
 		} else {
-			pastTime += Time.fixedDeltaTime;
+			pastTime += Time.unscaledDeltaTime;
 			if (pastTime >= 0.1f) {
 				//刷新时间
 				pastTime = 0;
