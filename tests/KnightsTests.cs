@@ -62,10 +62,8 @@ public class KnightsTests
         Assert.Equal(5, GameManager.Single.CurPopulationNum);
         Assert.Equal(5, Play.Count("boy(Clone)"));
 
-        float top = -1;
         for (int i = 0; i < 30; i++) Play.Find("BuDuiBtns").SendMessage("HumanSpawner", 0);
-        foreach (GameObject go in Engine.SceneObjects) if (go.name == "boy(Clone)") top = Math.Max(top, go.transform.position.y);
-        Assert.Equal(Play.Find("addHumanPoint").transform.position.y + 0.2f, top, 3);
+        Assert.Equal(Play.Find("addHumanPoint").transform.position.y + 0.2f, Play.Highest("boy(Clone)"), 3);
     }
 
     [Fact]

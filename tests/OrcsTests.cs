@@ -59,10 +59,8 @@ public class OrcsTests
         enemy.SendMessage("DropBlood", 1000);
         Assert.Equal(xp + HumanData.Single.DropXPValue(HumanData.HumanType.Boy), GameManager.Single.CurXPNum);
 
-        float top = -1;
         for (int i = 0; i < 30; i++) Play.Find("BuDuiBtns").SendMessage("ProductZombie", 0);
-        foreach (GameObject go in Engine.SceneObjects) if (go.name == "zombie01") top = System.Math.Max(top, go.transform.position.y);
-        Assert.Equal(Play.Find("addHumanPoint").transform.position.y + 0.4f, top, 3);
+        Assert.Equal(Play.Find("addHumanPoint").transform.position.y + 0.4f, Play.Highest("zombie01"), 3);
     }
 
     [Fact]

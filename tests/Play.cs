@@ -80,4 +80,12 @@ class Play
         foreach (GameObject go in Engine.SceneObjects) if (go.name == name && go.activeInHierarchy) n++;
         return n;
     }
+
+    /// <summary>The highest y of the active objects of that name.</summary>
+    public static float Highest(string name)
+    {
+        float top = float.MinValue;
+        foreach (GameObject go in Engine.SceneObjects) if (go.name == name && go.activeInHierarchy) top = Math.Max(top, go.transform.position.y);
+        return top;
+    }
 }
